@@ -104,7 +104,7 @@ public class Character : MonoBehaviour
     private void Update()
     {
         PowerUp.Update(Time.deltaTime);
-        if (GameEvents.GetGameState() == Enumerations.GameState.Playing)
+        if (GameEvents.GetGameState() == GameEvents.eGameEvents.GameStart)
         {
             if (state == Enumerations.CharacterState.Moving)
             {
@@ -454,7 +454,7 @@ public class Character : MonoBehaviour
 
                     deathAnimationCompleted = true;
 
-                    foreach (PowerUp p in PowerUp.currentProgressBars)
+                    foreach (PowerUp p in PowerUp.currentProgressBars.ToArray())
                     {
                         PowerUp.SetPowerUp(p.Id, false);
                     }

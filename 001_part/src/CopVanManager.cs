@@ -29,7 +29,7 @@ public class CopVanManager : MonoBehaviour {
 	}
 	
 	void Update () {
-		if(GameEvents.GetGameState() == GameState.GameStates.GAME_RUNNING) {
+		if(GameEvents.GetGameState() == GameEvents.eGameEvents.GameStart) {
 			
 		
 		// A forced stop leaves each van 0.01 s of bar, so each van runs its own end-of-attack path

@@ -37,9 +37,9 @@ public class DiverManager : MonoBehaviour {
 			if(stateTime > waitTime) {
 				if(leftPolice) {
 					lP = true;
+					leftPoliceRemain = true;
 					leftPoliceScript.StartFollow(GetArea());
 					leftPoliceCount++;
-					leftPoliceRemain = true;
 					leftPolice = false;
 				}
 				if(rightPolice) {

@@ -271,7 +271,7 @@ public class MainMenu : MonoBehaviour
         GUI.Label(PseudoRect_Potrait.SetRect(330, 60, 115, 50), "" + PlayerSessionData.SESSION_COINS, "RightAlignedYellow");
         GUI.Label(PseudoRect_Potrait.SetRect(190, 7, 140, 80), "" + RoadPanning.multiplier, "HUD_Multiplier");
 
-        if (character.state == Character.PlayerState.RIDING)
+        if (character.state == Enumerations.CharacterState.Moving)
         {
             if (GUI.Button(PseudoRect_Potrait.SetRect(5, 15, 50, 50), "", "Pause_Button"))
             {

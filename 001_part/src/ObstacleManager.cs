@@ -702,9 +702,9 @@ public class ObstacleManager : MonoBehaviour
                 policeNum = 1;
                 boatManager.centerVanScript.isLeftTurning = true;
                 boatManager.centerVanScript.isRightTurning = true;
-                policeBike = true;
-                police.rightPolice = true;
-                police.leftPolice = false;
+                diver = true;
+                diverManager.rightPolice = true;
+                diverManager.leftPolice = false;
                 boatManager.loop = 1;
             }
             else if (policeModeCount == 3)
@@ -1836,7 +1836,7 @@ public class ObstacleManager : MonoBehaviour
         }
         else
         {
-            p.Left = "WaterCoinlane";
+            p.Left = "WaterCoinLane";
             p.Center = "Empty";
             p.Right = "RightGate_1";
         }
@@ -1980,8 +1980,8 @@ public class ObstacleManager : MonoBehaviour
             }
 
             // On entering a new time band, the queue is cleared and a new pattern index is drawn.
-            // If the draw repeats the previous one, it is moved up or down, or set to 3 when it
-            // cannot go below 1.
+            // If the draw repeats the previous one, it is moved up (4 wraps to 2) or down, or set to
+            // 3 when it cannot go below 1.
             if (previousPatternNo != currentPatternNo)
             {
                 patternList.Clear();
@@ -2002,7 +2002,7 @@ public class ObstacleManager : MonoBehaviour
                 {
                     if (Random.Range(0, 2) == 0)
                     {
-                        randomNo++;
+                        randomNo = randomNo < 4 ? randomNo + 1 : 2;
                     }
                     else
                     {

@@ -33,7 +33,7 @@ public class PoliceBoatManager : MonoBehaviour {
 	}
 
 	void Update () {
-		if(GameEvents.GetGameState() == Enumerations.GameState.RUNNING) {
+		if(GameEvents.GetGameState() == GameEvents.eGameEvents.GameStart) {
 			if(stopPoliceByForce) {
 				// A tiny remaining bar makes every attacking boat finish its burst on the next
 				// frame and move to GOING, rather than cutting it off mid-state.

@@ -86,7 +86,7 @@ stopPanning=true;
 			if(multiplier>=10)
 			{
 				PlayerDataFile.IsRaceTo10XDUnlocked = true;
-				AndroidInterface.UnlockAchievement("YOUR_RACE_TO_10X_ACHIEVEMENT_ID");
+				AndroidInterface.UnlockAchievement(AndroidInterface.RaceTo10XID);
 			}
 		}
 		if(!PlayerSessionData.IsSignalBreakerUnlocked)
@@ -94,7 +94,7 @@ stopPanning=true;
 			if(multiplier==2)
 			{
 				PlayerDataFile.IsSignalBreakerUnlocked = true;
-				AndroidInterface.UnlockAchievement("YOUR_SIGNAL_BREAKER_ACHIEVEMENT_ID");
+				AndroidInterface.UnlockAchievement(AndroidInterface.SignalBreakerID);
 			}
 		}
 
@@ -160,7 +160,7 @@ stopPanning=true;
 			time += Time.fixedDeltaTime;
 		}
 
-		if(characterScript.state == Character.eState.Normal){
+		if(characterScript.state == Enumerations.CharacterState.Moving){
 			
 		// Count is read on each pass, so a recycled piece appended at the end is still moved this
 		// frame.
@@ -370,7 +370,7 @@ stopPanning=true;
 			if(score >=1000000)
 			{
 				PlayerDataFile.IsMillionareUnlocked = true;
-				AndroidInterface.UnlockAchievement("YOUR_MILLIONAIRE_ACHIEVEMENT_ID");
+				AndroidInterface.UnlockAchievement(AndroidInterface.MillionareID);
 			}
 		}
 		if(!PlayerSessionData.IsAmOnFireUnlocked)
@@ -378,7 +378,7 @@ stopPanning=true;
 			if(score >=5000000)
 			{
 				PlayerDataFile.IsIamOnFireUnlocked = true;
-				AndroidInterface.UnlockAchievement("YOUR_ON_FIRE_ACHIEVEMENT_ID");
+				AndroidInterface.UnlockAchievement(AndroidInterface.IamOnFireID);
 			}
 		}
 	}

@@ -10,6 +10,7 @@ public class ScoreCalculator : MonoBehaviour
     private bool reverse;
     public float totalCoins;
     private int initialCoins;
+    private int creditedCoins;
 
 	/// <summary>
 	/// End-of-run tally. Score and coins count up at half their targets per second, so about 2 s.
@@ -69,14 +70,16 @@ public class ScoreCalculator : MonoBehaviour
     }
 
     /// <summary>
-    /// Coins are credited here, so StartScoreCalculator subtracts SESSION_COINS to show the balance
+    /// Coins are credited here, less those credited at this ride's GameOver before a continue, so
+    /// StartScoreCalculator subtracts SESSION_COINS to show the balance
     /// from before the run. That only works if this handler ran first, and it is also the only
     /// place scoreWeight is set.
     /// </summary>
     private void GameOverActivated()
     {
         scoreWeight = 10;
-        PlayerDataFile.Coins += PlayerSessionData.SESSION_COINS;
+        PlayerDataFile.Coins += PlayerSessionData.SESSION_COINS - creditedCoins;
+        creditedCoins = PlayerSessionData.SESSION_COINS;
         int score = PlayerSessionData.SESSION_SCORE + scoreWeight * PlayerSessionData.SESSION_COINS;
         PlayerDataFile.HighScore = score;
         AndroidInterface.UpdateDistanceLeaderBoard(score);
@@ -84,13 +87,13 @@ public class ScoreCalculator : MonoBehaviour
         if(!PlayerSessionData.IsMillionareUnlocked && score >= 1000000)
         {
             PlayerDataFile.IsMillionareUnlocked = true;
-            AndroidInterface.UnlockAchievement("ACHIEVEMENT_ID_MILLIONAIRE");
+            AndroidInterface.UnlockAchievement(AndroidInterface.MillionareID);
         }
 
         if(!PlayerSessionData.IsAmOnFireUnlocked && score >= 5000000)
         {
             PlayerDataFile.IsIamOnFireUnlocked = true;
-            AndroidInterface.UnlockAchievement("ACHIEVEMENT_ID_ON_FIRE");
+            AndroidInterface.UnlockAchievement(AndroidInterface.IamOnFireID);
         }
     }
 

@@ -154,7 +154,7 @@ public static class StoreManager
             if (!PlayerSessionData.IsTheEntireGangUnlocked && IsEveryPlayerBought())
             {
                 PlayerDataFile.IsTheEntireGangUnlocked = true;
-                AndroidInterface.UnlockAchievement("ACHIEVEMENT_ID_ENTIRE_GANG");
+                AndroidInterface.UnlockAchievement(AndroidInterface.TheEntireGangID);
             }
 
             return true;
@@ -276,12 +276,12 @@ public static class StoreManager
                             PlayerDataFile.MagnetLevel = StoreManager.ItemsMap[item].State;
                             break;
                         case ItemEnum.SHIELD:
-                            PlayerDataFile.ShieldCount = StoreManager.ItemsMap[item].State;
+                            PlayerDataFile.ShieldCount++;
                             // Only a ShieldCount of exactly 99 unlocks this achievement.
                             if (!PlayerDataFile.IsInvincibleUnlocked && PlayerDataFile.ShieldCount == 99)
                             {
                                 PlayerDataFile.IsInvincibleUnlocked = true;
-                                AndroidInterface.UnlockAchievement("ACHIEVEMENT_ID_INVINCIBLE");
+                                AndroidInterface.UnlockAchievement(AndroidInterface.InvincibleID);
                             }
 
                             break;
@@ -307,7 +307,7 @@ public static class StoreManager
                     if (!PlayerDataFile.IsSuperSignalBreakerUnlocked && IsEverythingUpgraded())
                     {
                         PlayerDataFile.IsSuperSignalBreakerUnlocked = true;
-                        AndroidInterface.UnlockAchievement("ACHIEVEMENT_ID_SUPER_SIGNAL_BREAKER");
+                        AndroidInterface.UnlockAchievement(AndroidInterface.SuperSignalBreakerID);
                     }
                 }
             }

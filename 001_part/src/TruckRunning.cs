@@ -89,7 +89,7 @@ public class TruckRunning : MonoBehaviour {
 		truckSpeed = RoadPanning.speedFactor-5;
 		// While the rider is moving, the truck comes toward the camera; otherwise it drives away
 		// at 10 units per second.
-		if(GameObject.Find ("PaajiWithScooter").GetComponent<Character>().state==Character.Character_State.Moving){
+		if(GameObject.Find ("PaajiWithScooter").GetComponent<Character>().state==Enumerations.CharacterState.Moving){
 			transform.Translate (0, 0,  (-truckSpeed ) * Time.deltaTime);
 		}
 		else{

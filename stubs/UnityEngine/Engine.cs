@@ -114,11 +114,11 @@ namespace UnityEngine
 
 		public static void Start(int level)
 		{
-			foreach (GameObject go in Engine.objects.ToArray())
+			foreach (GameObject go in Engine.SceneObjects())
 			{
-				if (!go.transform.root.gameObject.isAsset)
+				if (go.transform.parent == null)
 				{
-					go.destroyed = true;
+					Engine.DestroyNow(go);
 				}
 			}
 			Engine.Clear();

@@ -393,7 +393,14 @@ namespace UnityEngine
 			Triggers();
 			Send(Live(), "LateUpdate");
 			GUI.BeginPass();
-			Send(Live(), "OnGUI");
+			foreach (MonoBehaviour b in Live())
+			{
+				if (b.started && Runs(b) && FindMethod(b.GetType(), "OnGUI") != null)
+				{
+					GUI.BeginScript();
+					Call(b, "OnGUI", null, false);
+				}
+			}
 			GUI.EndPass();
 			DestroyQueued();
 			if (levelToLoad >= 0)

@@ -129,15 +129,20 @@ namespace UnityEngine
 			}
 		}
 
-		/// <summary>Host: before the frame's OnGUI calls. Resets the state and takes this frame's click from Input.</summary>
+		/// <summary>Host: before the frame's OnGUI calls. Clears the record and takes this frame's click from Input.</summary>
 		internal static void BeginPass()
 		{
 			Drawn = new List<ScreenItem>();
+			click = Input.CurrentClick;
+		}
+
+		/// <summary>Host: before each script's OnGUI, the state starts afresh.</summary>
+		internal static void BeginScript()
+		{
 			areas.Clear();
 			enabled = true;
 			matrix = Matrix4x4.identity;
 			currentSkin = null;
-			click = Input.CurrentClick;
 		}
 
 		/// <summary>Host: after the frame's OnGUI calls; an unused click is dropped.</summary>

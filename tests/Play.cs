@@ -3,6 +3,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -61,9 +62,14 @@ public static class Play
 		return Example(null, commands);
 	}
 
-	// The level in this process, on its own profile file (statics carry over as after a reload).
+	// The level in this process, on its own profile file, as after a reload to the menu: the statics carry over
+	// but the event tables are cleared and the menu is the screen to open (MainMenu.reloadLevel's part).
 	public static void Level()
 	{
+		GameEvents.ResetEvents();
+		CameraEvents.ResetEvents();
+		CharacterAnimationEvents.ResetEvents();
+		typeof(MainMenu).GetField("CHOICE", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 0);
 		EngineHost.Reset();
 		EngineHost.PrefsPath = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N") + ".txt");
 		Scene.Register();
@@ -82,6 +88,20 @@ public static class Play
 		{
 			EngineHost.Step();
 		}
+	}
+
+	// Frames until done, for at most the given seconds; whether it came.
+	public static bool Until(Func<bool> done, float seconds)
+	{
+		for (float t = 0f; t < seconds; t += EngineHost.FrameLength)
+		{
+			if (done())
+			{
+				return true;
+			}
+			EngineHost.Step();
+		}
+		return done();
 	}
 
 	public static bool Shows(string styleOrText)

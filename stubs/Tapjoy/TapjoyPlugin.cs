@@ -1,5 +1,6 @@
 // Stand-in for the Tapjoy advert plug-in (not its code): the calls and events the game uses. No advert service is
-// here, so each request prints one line and answers at once through its failure event; no reward or video is raised.
+// here, so each request prints one line and answers through its failure event on the next frame, as the plug-in's
+// messages reach the handler object; no reward or video is raised.
 using UnityEngine;
 using System;
 using System.Collections.Generic;
@@ -28,10 +29,13 @@ public class TapjoyPlugin
 	public static event Action showOffersFailed;
 #pragma warning restore 0067
 
-	// The name of the game object that the phone's plug-in would send its answers to.
+	static readonly List<Action> answers = new List<Action>();
+
+	// The name of the game object that the phone's plug-in sends its answers to.
 	public static void SetCallbackHandler(string handlerName)
 	{
 		Debug.Log("[tapjoy] SetCallbackHandler: " + handlerName);
+		GameObject.Find(handlerName).AddComponent<TapjoyAnswers>();
 	}
 
 	public static void RequestTapjoyConnect(string appId, string secretKey)
@@ -77,10 +81,30 @@ public class TapjoyPlugin
 	static void Fail(string message, Action failed)
 	{
 		Debug.Log("[tapjoy] " + message);
-		if (failed != null)
+		answers.Add(failed);
+	}
+
+	// The answers to the requests made since the last frame.
+	internal static void Answer()
+	{
+		Action[] due = answers.ToArray();
+		answers.Clear();
+		foreach (Action failed in due)
 		{
-			failed();
+			if (failed != null)
+			{
+				failed();
+			}
 		}
+	}
+}
+
+// On the handler object: delivers the plug-in's answers a frame after their requests.
+public class TapjoyAnswers : MonoBehaviour
+{
+	void Update()
+	{
+		TapjoyPlugin.Answer();
 	}
 }
 

@@ -114,19 +114,15 @@ namespace UnityEngine
 
 		public static void Start(int level)
 		{
-			foreach (GameObject go in Engine.SceneObjects())
-			{
-				if (go.transform.parent == null)
-				{
-					Engine.DestroyNow(go);
-				}
-			}
+			Engine.DestroyScene(false);
 			Engine.Clear();
 			Time.time = 0f;
 			Time.deltaTime = 0f;
 			Time.timeScale = 1f;
 			Time.realtimeSinceStartup = 0f;
 			Time.frameCount = 0;
+			// Each start plays the same random sequence, so a run can be repeated.
+			Random.seed = 0;
 			Input.Reset();
 			AndroidJavaObject.Calls.Clear();
 			AndroidJavaObject.Answers.Clear();
@@ -137,6 +133,7 @@ namespace UnityEngine
 
 		public static void Reset()
 		{
+			Engine.DestroyScene(false);
 			foreach (GameObject go in Engine.objects)
 			{
 				go.destroyed = true;
@@ -407,14 +404,20 @@ namespace UnityEngine
 			{
 				int level = levelToLoad;
 				levelToLoad = -1;
-				foreach (GameObject go in SceneObjects())
-				{
-					if (go.transform.parent == null && !go.keepOnLoad)
-					{
-						DestroyNow(go);
-					}
-				}
+				DestroyScene(true);
 				Load(level);
+			}
+		}
+
+		// Every root object of the scene ends, with OnDestroy; a level load keeps those kept by DontDestroyOnLoad.
+		internal static void DestroyScene(bool levelLoad)
+		{
+			foreach (GameObject go in SceneObjects())
+			{
+				if (go.transform.parent == null && !(levelLoad && go.keepOnLoad))
+				{
+					DestroyNow(go);
+				}
 			}
 		}
 

@@ -9,6 +9,13 @@ public static class Program
 {
 	public static void Main(string[] args)
 	{
+		// The phone's screen in pixels, 480 x 800 unless "--screen WxH" comes first.
+		if (args.Length > 1 && args[0] == "--screen")
+		{
+			string[] size = args[1].Split('x');
+			Screen.SetResolution(int.Parse(size[0]), int.Parse(size[1]), true);
+			args = args[2..];
+		}
 		Scene.Register();
 		EngineHost.Start(0);
 		TextReader input = args.Length > 0 ? File.OpenText(args[0]) : Console.In;

@@ -38,6 +38,17 @@ public static class Play
 	// A new app start in a new folder (its profile file lies there); profile lines are "KEY<TAB>int<TAB>value".
 	public static Run Example(string[] profile, params string[] commands)
 	{
+		return Example("", profile, commands);
+	}
+
+	// The same on a phone whose screen is that size ("720x1280").
+	public static Run OnScreen(string size, params string[] commands)
+	{
+		return Example("--screen " + size + " ", null, commands);
+	}
+
+	static Run Example(string options, string[] profile, string[] commands)
+	{
 		string folder = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
 		Directory.CreateDirectory(folder);
 		if (profile != null)
@@ -45,7 +56,7 @@ public static class Play
 			File.WriteAllLines(Path.Combine(folder, "playerprefs.txt"), profile);
 		}
 		File.WriteAllLines(Path.Combine(folder, "commands.txt"), commands);
-		ProcessStartInfo start = new ProcessStartInfo("dotnet", "\"" + Path.Combine(AppContext.BaseDirectory, "Example.dll") + "\" commands.txt");
+		ProcessStartInfo start = new ProcessStartInfo("dotnet", "\"" + Path.Combine(AppContext.BaseDirectory, "Example.dll") + "\" " + options + "commands.txt");
 		start.WorkingDirectory = folder;
 		start.RedirectStandardOutput = true;
 		using (Process p = Process.Start(start))

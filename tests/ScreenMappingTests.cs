@@ -19,15 +19,17 @@ public class ScreenMappingTests
 		Assert.Equal("LargeFontMedium", skin.FindStyle("MiddleAlignedWhite54").font.name);
 	}
 
-	// At the design size every design value maps to itself on both axes, through each of the calls.
-	// PseudoRect reads the screen once per process, so other sizes cannot be reached here.
+	// On a 720 x 1280 screen the design rects grow by 1.5 across and 1.6 down, and taps on the scaled rects
+	// reach their buttons (the rider button in the bottom group, then Help).
 	[Fact]
-	public void DesignSizeMapsOneToOne()
+	public void DesignValuesScaleToAnotherScreen()
 	{
-		Assert.Equal(new Rect(40, 700, 400, 60), PseudoRect_Potrait.SetRect(new Rect(40, 700, 400, 60)));
-		Assert.Equal(new Vector2(480, 800), PseudoRect_Potrait.SetPoint(new Vector2(480, 800)));
-		Assert.Equal(470f, PseudoRect_Potrait.SetPointAtXAxis(470));
-		Assert.Equal(790f, PseudoRect_Potrait.SetPointAtYAxis(790));
+		Play.Run run = Play.OnScreen("720x1280", "wait 12", "screen", "tap 420 1200", "wait 1", "screen", "tap 50 60", "wait 1", "screen");
+		string[] screens = run.Output.Split("> screen");
+		Assert.Contains("button HelpButton at (15, 24, 139.5 x 88)", screens[1]);
+		Assert.Contains("button none at (330, 1152, 180 x 112)", screens[1]);
+		Assert.Contains("box BG_Character", screens[2]);
+		Assert.Contains("button Menu at (11.3, 1129.6, 225 x 142.4)", screens[3]);
 	}
 
 	// The type follows the shorter side, smallest first, and the menu takes that type's fonts.

@@ -46,7 +46,6 @@ namespace UnityEngine
 
 		public T GetComponent<T>() { return owner.GetComponent<T>(); }
 		public Component GetComponent(Type type) { return owner.GetComponent(type); }
-		public Component GetComponent(string type) { return owner.GetComponent(type); }
 		public T[] GetComponents<T>() { return owner.GetComponents<T>(); }
 		public T GetComponentInChildren<T>() { return owner.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>() { return owner.GetComponentsInChildren<T>(); }
@@ -56,15 +55,6 @@ namespace UnityEngine
 		public Renderer renderer { get { return owner.renderer; } }
 		public Animation animation { get { return owner.animation; } }
 		public Camera camera { get { return owner.camera; } }
-		public Collider collider { get { return owner.collider; } }
-		public Light light { get { return owner.light; } }
-		public AudioSource audio { get { return owner.audio; } }
-		public ParticleSystem particleSystem { get { return owner.particleSystem; } }
-
-		public bool CompareTag(string value)
-		{
-			return owner.tag == value;
-		}
 
 		public void SendMessage(string methodName)
 		{
@@ -124,16 +114,6 @@ namespace UnityEngine
 			return StartCoroutine((IEnumerator)m.Invoke(this, args));
 		}
 
-		public void StopCoroutine(string methodName)
-		{
-			Engine.StopCoroutines(this, methodName);
-		}
-
-		public void StopAllCoroutines()
-		{
-			Engine.StopCoroutines(this, null);
-		}
-
 		public void Invoke(string methodName, float time)
 		{
 			Engine.StartCoroutine(this, Delayed(methodName, time));
@@ -143,11 +123,6 @@ namespace UnityEngine
 		{
 			yield return new WaitForSeconds(time);
 			Engine.Call(this, methodName, null, false);
-		}
-
-		public static void print(object message)
-		{
-			Debug.Log(message);
 		}
 	}
 }

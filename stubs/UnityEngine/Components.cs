@@ -81,16 +81,12 @@ namespace UnityEngine
 
 	/// <summary>
 	/// Named clips, one playing at a time; a clip that does not loop ends after its length and the
-	/// queued clips then follow in order. The host adds clips with AddClip; clip (the default) plays
-	/// by itself, when playAutomatically is on, at the first use after it is set.
+	/// queued clips then follow in order. The host adds clips with AddClip.
 	/// </summary>
 	public class Animation : Behaviour
 	{
-		public AnimationClip clip;
-		public bool playAutomatically = true;
 		List<AnimationState> states = new List<AnimationState>();
 		List<string> queue = new List<string>();
-		bool begun;
 
 		public void AddClip(AnimationClip clip, string newName)
 		{
@@ -124,11 +120,6 @@ namespace UnityEngine
 		{
 			AnimationState s = this[name];
 			return s != null && s.playing;
-		}
-
-		public bool Play()
-		{
-			return clip != null && Play(clip.name);
 		}
 
 		/// <summary>Stops the others and clears the queue; a clip already playing goes on from where it is.</summary>
@@ -249,15 +240,6 @@ namespace UnityEngine
 		// Brings the play state up to Time.time: ends a finished clip and starts the queued ones in turn.
 		internal void Advance()
 		{
-			if (!begun && clip != null)
-			{
-				begun = true;
-				AnimationState first = playAutomatically ? Find(clip.name) : null;
-				if (first != null)
-				{
-					first.Begin(Time.time);
-				}
-			}
 			float now = Time.time;
 			while (true)
 			{
@@ -351,7 +333,7 @@ namespace UnityEngine
 		}
 	}
 
-	/// <summary>material gives this renderer its own copy of a material it shares (as Unity does), sharedMaterial does not.</summary>
+	/// <summary>material gives this renderer its own copy of a material it shares (as Unity does).</summary>
 	public class Renderer : Component
 	{
 		public bool enabled = true;
@@ -371,11 +353,6 @@ namespace UnityEngine
 			set { shared = value; }
 		}
 
-		public Material sharedMaterial
-		{
-			get { return shared; }
-			set { shared = value; }
-		}
 	}
 
 	public class Light : Behaviour

@@ -14,7 +14,6 @@ namespace UnityEngine
 		public static float timeScale = 1f;
 		public static float realtimeSinceStartup;
 		public static float fixedDeltaTime = 0.02f;
-		public static int frameCount;
 	}
 
 	public class YieldInstruction
@@ -120,7 +119,6 @@ namespace UnityEngine
 			Time.deltaTime = 0f;
 			Time.timeScale = 1f;
 			Time.realtimeSinceStartup = 0f;
-			Time.frameCount = 0;
 			// Each start plays the same random sequence, so a run can be repeated.
 			Random.seed = 0;
 			Input.Reset();
@@ -374,7 +372,6 @@ namespace UnityEngine
 			Time.deltaTime = EngineHost.FrameLength * Time.timeScale;
 			Time.time += Time.deltaTime;
 			Time.realtimeSinceStartup += EngineHost.FrameLength;
-			Time.frameCount++;
 			Input.NextFrame();
 			MonoBehaviour[] live = Live();
 			foreach (MonoBehaviour b in live)
@@ -509,17 +506,6 @@ namespace UnityEngine
 				coroutines.Add(c);
 			}
 			return c;
-		}
-
-		internal static void StopCoroutines(MonoBehaviour owner, string name)
-		{
-			foreach (Coroutine c in coroutines)
-			{
-				if (c.owner == owner && (name == null || c.routines.ToArray()[c.routines.Count - 1].GetType().Name.Contains("<" + name + ">")))
-				{
-					c.done = true;
-				}
-			}
 		}
 
 		static void RunCoroutines()

@@ -240,11 +240,6 @@ namespace UnityEngine
 			}
 		}
 
-		public static void DestroyImmediate(Object obj)
-		{
-			Engine.DestroyNow(obj);
-		}
-
 		public static void DontDestroyOnLoad(Object target)
 		{
 			GameObject go = target is Component ? ((Component)target).gameObject : target as GameObject;
@@ -271,12 +266,6 @@ namespace UnityEngine
 				}
 			}
 			return found.ToArray();
-		}
-
-		public static Object FindObjectOfType(Type type)
-		{
-			Object[] found = FindObjectsOfType(type);
-			return found.Length > 0 ? found[0] : null;
 		}
 	}
 

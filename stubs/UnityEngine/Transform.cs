@@ -1,5 +1,4 @@
 // Stand-in for the Unity engine (not Unity's code): Transform, the parent/child tree and its vector math.
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -10,7 +9,7 @@ namespace UnityEngine
 		Self
 	}
 
-	public class Transform : Component, IEnumerable
+	public class Transform : Component
 	{
 		internal readonly List<Transform> children = new List<Transform>();
 		Transform parentTransform;
@@ -54,19 +53,9 @@ namespace UnityEngine
 			get { return parentTransform == null ? this : parentTransform.root; }
 		}
 
-		public int childCount
-		{
-			get { return children.Count; }
-		}
-
 		public int GetChildCount()
 		{
 			return children.Count;
-		}
-
-		public Transform GetChild(int index)
-		{
-			return children[index];
 		}
 
 		public Transform Find(string path)
@@ -90,16 +79,6 @@ namespace UnityEngine
 				t = next;
 			}
 			return t;
-		}
-
-		public Transform FindChild(string path)
-		{
-			return Find(path);
-		}
-
-		public IEnumerator GetEnumerator()
-		{
-			return children.ToArray().GetEnumerator();
 		}
 
 		public Vector3 position

@@ -82,9 +82,15 @@ public static class Play
 		CharacterAnimationEvents.ResetEvents();
 		typeof(MainMenu).GetField("CHOICE", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 0);
 		EngineHost.Reset();
-		EngineHost.PrefsPath = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N") + ".txt");
+		OwnProfile();
 		Scene.Register();
 		EngineHost.Start(0);
+	}
+
+	// Points the saved profile at a new file of this test's own.
+	public static void OwnProfile()
+	{
+		EngineHost.PrefsPath = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N") + ".txt");
 	}
 
 	public static void Wait(float seconds)

@@ -49,7 +49,7 @@ public class ProfileTests
 	[Fact]
 	public void ProfileKeysHighScoreAndVideoTimes()
 	{
-		EngineHost.PrefsPath = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N") + ".txt");
+		Play.OwnProfile();
 		foreach (PlayerDataFile.PlayerDataEnum key in Enum.GetValues(typeof(PlayerDataFile.PlayerDataEnum)))
 		{
 			Assert.Equal(key.ToString(), PlayerDataFile.KeyMap[key]);

@@ -308,7 +308,7 @@ public class RideTests
 	[Fact]
 	public void PowerUpBarsLastFiveSecondsLongerPerUpgradeLevel()
 	{
-		EngineHost.PrefsPath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N") + ".txt");
+		Play.OwnProfile();
 		Type powerUp = typeof(Character).Assembly.GetType("PowerUp");
 		Array bars = (Array)powerUp.GetField("progressBars").GetValue(null);
 		PropertyInfo limit = powerUp.GetProperty("TimeLimit");

@@ -2,7 +2,6 @@
 // limits and currencies, BuyCharacter, BuyLife, InAppData's amounts and the purchase callbacks.
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
@@ -19,7 +18,7 @@ public class StoreTests
 	// so rules that need a fresh store run in the example.)
 	static void Profile()
 	{
-		EngineHost.PrefsPath = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N") + ".txt");
+		Play.OwnProfile();
 		if (AndroidInterface.Activity == null)
 		{
 			AndroidInterface.InitActivity();

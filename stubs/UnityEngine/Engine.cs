@@ -607,7 +607,7 @@ namespace UnityEngine
 		static void Triggers()
 		{
 			List<Collider> all = new List<Collider>();
-			List<Collider> bodies = new List<Collider>();
+			HashSet<Collider> bodies = new HashSet<Collider>();
 			foreach (GameObject go in objects.ToArray())
 			{
 				foreach (Component comp in go.components)
@@ -630,7 +630,7 @@ namespace UnityEngine
 				Box(a, out amin, out amax);
 				foreach (Collider b in all)
 				{
-					if (a == b || a.gameObject == b.gameObject || (!a.isTrigger && !b.isTrigger) || (HasBody(b.transform) && Id(b) < Id(a)))
+					if (a == b || a.gameObject == b.gameObject || (!a.isTrigger && !b.isTrigger) || (bodies.Contains(b) && Id(b) < Id(a)))
 					{
 						continue;
 					}

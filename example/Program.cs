@@ -97,15 +97,16 @@ public static class Program
 		}
 	}
 
-	// A 150-pixel drag across the middle of the 480 x 800 screen (top-left origin).
+	// A drag across the middle of the screen (top-left origin), 150 pixels on the 480 x 800 design and scaled as it is.
 	static void Swipe(string direction)
 	{
+		float w = Screen.width / 480f, h = Screen.height / 800f;
 		switch (direction)
 		{
-			case "left": EngineHost.Swipe(315, 400, 165, 400); break;
-			case "right": EngineHost.Swipe(165, 400, 315, 400); break;
-			case "up": EngineHost.Swipe(240, 475, 240, 325); break;
-			case "down": EngineHost.Swipe(240, 325, 240, 475); break;
+			case "left": EngineHost.Swipe(315 * w, 400 * h, 165 * w, 400 * h); break;
+			case "right": EngineHost.Swipe(165 * w, 400 * h, 315 * w, 400 * h); break;
+			case "up": EngineHost.Swipe(240 * w, 475 * h, 240 * w, 325 * h); break;
+			case "down": EngineHost.Swipe(240 * w, 325 * h, 240 * w, 475 * h); break;
 			default: throw new ArgumentException(direction);
 		}
 	}

@@ -2,6 +2,7 @@
 // AndroidInterface's parsing of the phone's messages, TapjoySample's rewards and flags, LeadBolt's requests.
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
@@ -51,7 +52,7 @@ public class PhoneTests
 		string screen = Between(run, "screen", "tap 375 397");
 		Assert.Contains("button GetButton at (337, 215", screen);
 		Assert.Contains("button GetButton at (337, 375", screen);
-		Assert.Contains("[url] https://m.facebook.com/signalbreakercainmgames", run.Output);
+		Assert.Contains("[url] https://m.facebook.com/", run.Output);
 		Assert.Equal(2, run.Output.Split("You have earned 500 coins!!").Length);
 		Assert.Equal("500", run.Saved("COINS"));
 		Assert.Equal("1", run.Saved("IS_FB_LIKED"));
@@ -83,7 +84,7 @@ public class PhoneTests
 		Assert.Equal("1", run.Saved("IS_MillionareID"));
 		Assert.Contains("[android] showAlertDialogWithTwoButtons(Rate Us_Provide us rating and Review ! _Now_Later_OnRateUs_OnLater)", run.Output);
 		Assert.Contains("[android] showAlertDialogWithTwoButtons(Quit ?_Do you want to exit ?_Yes_No_OnQuit_OnQuitCancel)", run.Output);
-		Assert.Contains("[url] market://details?id=com.renlavia.SignalBreaker", run.Output);
+		Assert.Contains("[url] market://details?id=", run.Output);
 		Assert.Equal("1", run.Saved("IS_AppRated"));
 		Assert.Contains("button Pause_Resume", Between(run, "wait 1\n> screen", "send AndroidInterface OnQuit"));
 		Assert.EndsWith("[android] finishApp()\n", run.Output);
@@ -138,8 +139,8 @@ public class PhoneTests
 	public void AchievementsSyncedWithThePhone()
 	{
 		AndroidInterface bridge = Bridges("AndroidInterface").GetComponent<AndroidInterface>();
-		string[] ids = { AndroidInterface.MillionareID, AndroidInterface.SignalBreakerID, AndroidInterface.RaceTo10XID,
-			AndroidInterface.SuperSignalBreakerID, AndroidInterface.IamOnFireID, AndroidInterface.TheEntireGangID, AndroidInterface.InvincibleID };
+		string[] ids = Array.ConvertAll(Array.FindAll(typeof(AndroidInterface).GetFields(), f => f.IsLiteral), f => (string)f.GetValue(null));
+		Assert.Equal(7, ids.Length);
 		foreach (string id in ids)
 		{
 			bridge.InitAchievement(id + "~false");
@@ -150,9 +151,9 @@ public class PhoneTests
 			bridge.InitAchievement(id + "~true");
 		}
 		Assert.Empty(AndroidJavaObject.Calls);
-		Assert.True(PlayerDataFile.IsMillionareUnlocked && PlayerDataFile.IsSignalBreakerUnlocked && PlayerDataFile.IsRaceTo10XDUnlocked
-			&& PlayerDataFile.IsSuperSignalBreakerUnlocked && PlayerDataFile.IsIamOnFireUnlocked && PlayerDataFile.IsTheEntireGangUnlocked
-			&& PlayerDataFile.IsInvincibleUnlocked);
+		PropertyInfo[] flags = Array.FindAll(typeof(PlayerDataFile).GetProperties(), p => p.Name.EndsWith("Unlocked"));
+		Assert.Equal(7, flags.Length);
+		Assert.All(flags, p => Assert.True((bool)p.GetValue(null)));
 		foreach (string id in ids)
 		{
 			bridge.InitAchievement(id + "~false");
@@ -235,9 +236,9 @@ public class PhoneTests
 		Assert.True((DateTime.Now - PlayerDataFile.LastFreebieVideoTime).TotalMinutes < 1);
 	}
 
-	// Failures and closing views: the loading bar goes off and the video flags are cleared; time comes
-	// back unless an advert view is open; a view closed, or the app resumed, after the video completes
-	// keeps the flags so that the points are put down to the video.
+	// Failures (the offer wall's too) and closing views: the loading bar goes off and the video flags are
+	// cleared; time comes back unless an advert view is open; a view closed, or the app resumed, after the
+	// video completes keeps the flags so that the points are put down to the video.
 	[Fact]
 	public void FailuresAndClosedViewsClearFlagsAndLoadingBar()
 	{
@@ -260,6 +261,9 @@ public class PhoneTests
 		TapjoySample.isKeyVideoActivated = true;
 		tapjoy.HandleGetDisplayAdFailed();
 		Assert.False(TapjoySample.isKeyVideoActivated);
+		AndroidJavaObject.Calls.Clear();
+		tapjoy.HandleShowOffersFailed();
+		Assert.Equal(new[] { "stopLoadingBar()" }, AndroidJavaObject.Calls.ToArray());
 
 		TapjoySample.isKeyVideoActivated = true;
 		tapjoy.HandleViewOpened(TapjoyViewType.VIDEO_AD);

@@ -95,6 +95,7 @@ public class RideTests
 		Play.Tap(240, 400);
 		Play.Wait(0.6f);
 		Assert.Equal(GameEvents.eGameEvents.GameTapped, GameEvents.GetGameState());
+		Assert.True(GameObject.Find("PaajiWithScooter/" + CharacterChanger.GetSelectedPlayerName()).GetComponent<Animation>().IsPlaying("wheelie"));
 		Assert.Equal(180f, Mathf.Repeat(logo.eulerAngles.z - shown, 360f), 0);
 		Assert.Equal(0.3f, GameObject.Find("MenuBottomButtons").transform.position.y, 2);
 		Play.Wait(10);

@@ -20,15 +20,17 @@ public class ScreenMappingTests
 	}
 
 	// On a 720 x 1280 screen the design rects grow by 1.5 across and 1.6 down, and taps on the scaled rects
-	// reach their buttons (the rider button in the bottom group, then Help).
+	// reach their buttons (the rider button in the bottom group, then Help); a swipe turns the rider tray.
 	[Fact]
 	public void DesignValuesScaleToAnotherScreen()
 	{
-		Play.Run run = Play.OnScreen("720x1280", "wait 12", "screen", "tap 420 1200", "wait 1", "screen", "tap 50 60", "wait 1", "screen");
+		Play.Run run = Play.OnScreen("720x1280", "wait 12", "screen", "tap 420 1200", "wait 1", "swipe right", "wait 1",
+			"screen", "tap 50 60", "wait 1", "screen");
 		string[] screens = run.Output.Split("> screen");
 		Assert.Contains("button HelpButton at (15, 24, 139.5 x 88)", screens[1]);
 		Assert.Contains("button none at (330, 1152, 180 x 112)", screens[1]);
 		Assert.Contains("box BG_Character", screens[2]);
+		Assert.Contains("label MiddleAlignedYellow \"30000\"", screens[2]);
 		Assert.Contains("button Menu at (11.3, 1129.6, 225 x 142.4)", screens[3]);
 	}
 

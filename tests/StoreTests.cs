@@ -99,7 +99,7 @@ public class StoreTests
 			"12150", "11150", "9150", "5650", "650", "0", "0" }, coins);
 		Assert.Equal("99", run.Saved("SHIELD_COUNT"));
 		Assert.Equal("5", run.Saved("SHOCKER_LEVEL"));
-		Assert.Contains("[android] unlockAchievement(" + AndroidInterface.SuperSignalBreakerID + ")", run.Output);
+		Assert.Contains("[android] unlockAchievement(CgkIjN_X3OAFEAIQBA)", run.Output);
 		Assert.Contains("[android] unlockAchievement(" + AndroidInterface.InvincibleID + ")", run.Output);
 		Assert.Contains("[android] showAlert(You do not have enough money to buy this item)", run.Output.Substring(run.Output.LastIndexOf("> tap")));
 	}

@@ -740,6 +740,8 @@ public class Character : MonoBehaviour
 
     private void SetCharacterWheelie()
     {
+        anim.CrossFade("wheelie");
+
         anim.CrossFadeQueued("idle");
 
         setIdle = false;

@@ -380,6 +380,7 @@ public class TapjoySample : MonoBehaviour
     public void HandleShowOffersFailed()
     {
         Debug.Log("C#: HandleShowOffersFailed");
+        AndroidInterface.SetLoadingBar(false);
     }
 	
 }

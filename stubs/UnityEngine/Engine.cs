@@ -373,6 +373,7 @@ namespace UnityEngine
 			Time.time += Time.deltaTime;
 			Time.realtimeSinceStartup += EngineHost.FrameLength;
 			Input.NextFrame();
+			// Behaviours added after this point start next frame, and the passes below skip all not started.
 			MonoBehaviour[] live = Live();
 			foreach (MonoBehaviour b in live)
 			{
@@ -382,12 +383,12 @@ namespace UnityEngine
 					Call(b, "Start", null, false);
 				}
 			}
-			Send(Live(), "Update");
+			Send(live, "Update");
 			RunCoroutines();
 			Triggers();
-			Send(Live(), "LateUpdate");
+			Send(live, "LateUpdate");
 			GUI.BeginPass();
-			foreach (MonoBehaviour b in Live())
+			foreach (MonoBehaviour b in live)
 			{
 				if (b.started && Runs(b) && FindMethod(b.GetType(), "OnGUI") != null)
 				{

@@ -50,7 +50,7 @@ public class GameOverTests
 
 	// A copy of a prefab of the example's scene, named as the pools name it, where the rider is: the rider
 	// meets it on the next frame.
-	static GameObject AtRider(string prefab, Character rider)
+	public static GameObject AtRider(string prefab, Character rider)
 	{
 		GameObject copy = (GameObject)UnityEngine.Object.Instantiate(Resources.Load(prefab), rider.transform.position, Quaternion.identity);
 		copy.name = prefab;
@@ -212,12 +212,14 @@ public class GameOverTests
 	}
 
 	// The continue offer: each continue costs a key more; "use keys" when short keeps the keys, holds the offer
-	// and alerts the phone, whose OK lets the offer run out into the tally.
+	// and alerts the phone, whose OK lets the offer run out into the tally, whose lower score leaves the best
+	// saved and in the session.
 	[Fact]
 	public void EachContinueCostsAKeyMoreAndShortKeysAreRefused()
 	{
 		Ride();
 		PlayerDataFile.Keys = 2;
+		PlayerDataFile.HighScore = 1000000;
 		Assert.True(WaitFor("Board_Continue", 30));
 		Assert.Equal("1", Label("MiddleAlignedWhite54", 370));
 		Play.Tap(401, 527);
@@ -231,6 +233,8 @@ public class GameOverTests
 		Assert.Contains("showAlertDialogWithOneButton(_You do not have enough Keys._Ok_OnOkKeyNotEnough)", AndroidJavaObject.Calls);
 		GameObject.Find("AndroidInterface").SendMessage("OnOkKeyNotEnough");
 		Assert.True(WaitFor("BG_GameOver", 11));
+		Assert.Equal(1000000, PlayerDataFile.HighScore);
+		Assert.Equal(1000000, PlayerSessionData.HIGH_SCORE);
 	}
 
 	// The pause panel's switches save sound and music off and on again, their faces following; Escape on the

@@ -166,6 +166,20 @@ public class RideTests
 		Assert.Equal(Enumerations.CharacterState.Moving, rider.state);
 	}
 
+	// CarBehaviour: a car in an outer lane turns only toward the rider's lane or the middle, so with the rider on
+	// the far side it keeps its own lane (every outer car went to the middle).
+	[Fact]
+	public void OuterLaneCarKeepsItsLaneWhenTheRiderIsOnTheFarSide()
+	{
+		Character rider = Ride();
+		Key(rider, KeyCode.RightArrow);
+		CarBehaviour car = Put("Car1", -2.2f, 100f).GetComponentInChildren<CarBehaviour>();
+		car.area = Enumerations.Area.Left;
+		car.speed = 18f;
+		Assert.True(Play.Until(delegate { return car.transform.position.z < rider.transform.position.z + 10f; }, 5f));
+		Assert.Equal(-2.2f, car.transform.position.x, 2);
+	}
+
 	// Job 5: each coin met adds to the HUD's session coins and plays the coin sound a step higher: 1, 1.5, 2,
 	// 2.5, 3, then 1 again.
 	[Fact]
@@ -356,6 +370,27 @@ public class RideTests
 					}
 				}
 			}
+		}
+	}
+
+	// ObstacleManager.GetPowerUp: the 22nd row gets its power-up also when the kind drawn first is at its repeat
+	// limit and the draw is made again (the first draw then wrote "Empty" over it).
+	[Fact]
+	public void TwentySecondRowGetsAPowerUpWhenTheFirstDrawIsAtItsLimit()
+	{
+		Menu();
+		ObstacleManager rows = GameObject.Find("game").GetComponent<ObstacleManager>();
+		MethodInfo getPowerUp = typeof(ObstacleManager).GetMethod("GetPowerUp", BindingFlags.NonPublic | BindingFlags.Instance);
+		FieldInfo rowCount = typeof(ObstacleManager).GetField("patternCount", BindingFlags.NonPublic | BindingFlags.Static);
+		FieldInfo nitroNo = typeof(ObstacleManager).GetField("nitroNo", BindingFlags.NonPublic | BindingFlags.Instance);
+		ObstacleManager.waterRoadMode = ObstacleManager.policeMode = false;
+		for (int i = 0; i < 30; i++)
+		{
+			rowCount.SetValue(null, 21);
+			nitroNo.SetValue(rows, 1);
+			Patterns row = new Patterns("Empty", "Empty", "Empty");
+			getPowerUp.Invoke(rows, new object[] { row });
+			Assert.NotEqual("Empty", row.Left);
 		}
 	}
 

@@ -52,17 +52,17 @@ public class CarBehaviour : MonoBehaviour {
 			// Picks the target lane until the car starts turning; after that the target is fixed.
 			if(this.area == Enumerations.Area.Left && (characterScript.characterArea == Enumerations.Area.Left || characterScript.characterArea == Enumerations.Area.Mid)){
 				destinationArea = characterScript.characterArea;
-			}else{
+			}else if(area == Enumerations.Area.Left){
 				destinationArea = Enumerations.Area.Left;
             }
 			if(area == Enumerations.Area.Right && (characterScript.characterArea == Enumerations.Area.Right || characterScript.characterArea == Enumerations.Area.Mid)){
 				destinationArea = characterScript.characterArea;
-			}else{
+			}else if(area == Enumerations.Area.Right){
 				destinationArea = Enumerations.Area.Right;
             }
 			if(area == Enumerations.Area.Mid && (characterScript.characterArea == Enumerations.Area.Left || characterScript.characterArea == Enumerations.Area.Mid || characterScript.characterArea == Enumerations.Area.Right)){
 				destinationArea = characterScript.characterArea;
-			}else{
+			}else if(area == Enumerations.Area.Mid){
 				destinationArea = Enumerations.Area.Mid;
             }
 		}
@@ -86,7 +86,7 @@ public class CarBehaviour : MonoBehaviour {
 						switchLane = true;
 						takeAction = false;
 					}
-					if(characterScript.characterArea == Enumerations.Area.Left){
+					else if(characterScript.characterArea == Enumerations.Area.Left){
 						if(area == Enumerations.Area.Mid || area == Enumerations.Area.Right){
 							// Turn angle stays within 165 to 195 degrees, 0.8 degrees per frame,
 							// around the 180 heading.

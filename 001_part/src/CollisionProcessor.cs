@@ -34,7 +34,7 @@ public class CollisionProcessor : MonoBehaviour {
 			character.GetComponent<Character>().state = CharacterState.Dead;
 			// Play Death Sound.
 			GamePlaySounds.play("Death");
-		}else if(PowerUp.progressBars[3].IsActive && !PowerUp.progressBars[0].IsActive){
+		}else if(other.name == "Collider" && PowerUp.progressBars[3].IsActive && !PowerUp.progressBars[0].IsActive){
 			PowerUp.SetPowerUp(PowerUp.progressBars[3].Id, false);
 			GameObject.Find ("Main Camera/Puff").GetComponent<ParticleSystem>().Play();
 			GamePlaySounds.play("Death");

@@ -396,9 +396,9 @@ public class CopVanControl : MonoBehaviour {
 			copVan.transform.Rotate(Vector3.up * speed * Time.deltaTime);
 		}
 		else {
-			// This mirrors RotateLeft: y below 180 means the van points right and is turned back
-			// left.
-			if (360 - copVan.transform.eulerAngles.y > 180){
+			// This mirrors RotateLeft: y above 0 and below 180 means the van points right and is
+			// turned back left.
+			if ((360 - copVan.transform.eulerAngles.y) % 360 > 180){
 			copVan.transform.Rotate(-Vector3.up * speed * Time.deltaTime);
 			}
 			else {

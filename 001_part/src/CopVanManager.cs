@@ -40,7 +40,7 @@ public class CopVanManager : MonoBehaviour {
 			waterEffectControlling = false;
 			ObstacleManager.policePatternLoading = false;
 			ObstacleManager.policeModeActivated = false;
-			leftVan = centerVan = rightVan = false;
+			leftVan = centerVan = rightVan = startVan = false;
 			stopPoliceByForce = false;
 		}
 		if(startVan) {

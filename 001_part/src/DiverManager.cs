@@ -93,6 +93,7 @@ public class DiverManager : MonoBehaviour {
 		leftPoliceCount = 0;
 		rightPoliceCount = 0;
 		startPolice = true;
+		stateTime = 0;
 		// Stage 3 starts divers after 2 s and other stages after 7 s.
 		if(ObstacleManager.policeModeCount == 3) {
 			waitTime = 2f;

@@ -870,8 +870,9 @@ public class ObstacleManager : MonoBehaviour
                 else if (powerUp == "Empty")
                 {
                     // When the chosen kind is at its limit, the draw is repeated recursively on
-                    // the same row.
+                    // the same row, and that draw places the power-up.
                     GetPowerUp(p);
+                    return;
 
                 }
                 // If any lane of the row is "Empty", the first branch matches and Left receives

@@ -15,8 +15,9 @@ public class PlayAnimation : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// Plays once when this object comes within distance ahead of the rider along z.
-		if(transform.position.z - character.transform.position.z < distance && !animationCompleted){
+		// Plays once when this object comes within distance ahead of the rider along z, and not
+		// again once the rider is more than 10 past it.
+		if(transform.position.z - character.transform.position.z < distance && character.transform.position.z - transform.position.z <= 10 && !animationCompleted){
 			animation.Play(animationName);
 		animationCompleted = true;
 		}

@@ -354,11 +354,11 @@ public static class PlayerDataFile {
 		{
 			return PlayerPrefs.GetInt(KeyMap[PlayerDataEnum.HIGH_SCORE]);
 		}
-		// The session value always takes the new score, but storage only updates when the score is
-		// higher. Setting 50 over a saved 80 leaves 80 on disk, while the session shows 50.
+		// Both the session value and storage keep the higher score. Setting 50 over a saved 80
+		// leaves 80 on disk and in the session.
 		set
 		{
-			PlayerSessionData.HIGH_SCORE = value;
+			PlayerSessionData.HIGH_SCORE = Math.Max(value, HighScore);
 			if(value > PlayerPrefs.GetInt(KeyMap[PlayerDataEnum.HIGH_SCORE]))
 			{
 				PlayerPrefs.SetInt(KeyMap[PlayerDataEnum.HIGH_SCORE], value);

@@ -308,7 +308,7 @@ public class PoliceBoatControl : MonoBehaviour {
 		if(copVan.transform.position.x < rightBounds) {
 			copVan.transform.Rotate(Vector3.up * speed * Time.deltaTime);
 		}
-		else if(360f - copVan.transform.eulerAngles.y > 180f) {
+		else if((360f - copVan.transform.eulerAngles.y) % 360f > 180f) {
 			copVan.transform.Rotate(-Vector3.up * speed * Time.deltaTime);
 		}
 		else {

@@ -42,7 +42,7 @@ public class PoliceBoatManager : MonoBehaviour {
 				waterEffectControlling = false;
 				ObstacleManager.policePatternLoading = false;
 				ObstacleManager.policeModeActivated = false;
-				leftVan = centerVan = rightVan = false;
+				leftVan = centerVan = rightVan = startVan = false;
 				stopPoliceByForce = false;
 			}
 

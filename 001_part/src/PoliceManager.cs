@@ -146,6 +146,7 @@ public class PoliceManager : MonoBehaviour {
 		leftPoliceCount = 0;
 		rightPoliceCount = 0;
 		startPolice = true;
+		stateTime = 0;
 		// CASE 1.
 		if(ObstacleManager.policeModeCount == 2){
 			waitTime = 5;

@@ -46,8 +46,8 @@ public class PolicePunchingBehaviour : MonoBehaviour {
 				startFollowing = false;
 			}
 			
-			// The attack clip plays only once per run, the first frame the bike is within 30 units
-			// ahead of the rider.
+			// The attack clip starts only once per run, the first frame the bike is within 30 units
+			// ahead of the rider, and plays out before the bike turns to face the rider again.
 			if(!switchAnimation){
 				if(transform.position.z < target.transform.position.z+30){
 					SetMyArea(script.characterArea);
@@ -62,7 +62,7 @@ public class PolicePunchingBehaviour : MonoBehaviour {
 					switchAnimation = true;
 				}
 			}
-			else if(transform.position.z < target.transform.position.z + 30){
+			else if(transform.position.z < target.transform.position.z + 30 && !anim.IsPlaying("attackLeft") && !anim.IsPlaying("attackRight")){
 				SetMyArea(script.characterArea);
 			}
 			transform.Translate(0, 0, speed*(Time.deltaTime));

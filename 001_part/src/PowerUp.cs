@@ -125,7 +125,7 @@ internal class PowerUp
         // While the slot 0 bar (id -1) is active, only that bar advances and every other running
         // bar is frozen. Otherwise id 0 advances only while police mode is off, and the rest
         // always advance.
-        for (int index = 0; index < PowerUp.currentProgressBars.Count; ++index)
+        for (int index = PowerUp.currentProgressBars.Count - 1; index >= 0; --index)
         {
             if (!PowerUp.progressBars[0].IsActive)
             {

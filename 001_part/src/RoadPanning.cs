@@ -156,8 +156,8 @@ stopPanning=true;
 
 		if(!ObstacleManager.policeMode && PowerUp.progressBars[0].IsActive == false)
 		{
-			// Adds the fixed step once per rendered frame, so 60 frames with a 0.02 step add 1.2.
-			time += Time.fixedDeltaTime;
+			// Adds each rendered frame's length, so the clock counts seconds of play.
+			time += Time.deltaTime;
 		}
 
 		if(characterScript.state == Enumerations.CharacterState.Moving){

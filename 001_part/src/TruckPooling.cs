@@ -40,7 +40,7 @@ public class TruckPooling : MonoBehaviour {
 	public void AddTruck(GameObject obj){
 		if(trucksList.Count<5){
 			obj.GetComponent<TruckRunning>().enabled = false;
-			obj.transform.position.Set(0,0,0);
+			obj.transform.position = Vector3.zero;
 			trucksList.Add(obj);
 		}
 	}

@@ -13,7 +13,6 @@ namespace UnityEngine
 		public static float time;
 		public static float timeScale = 1f;
 		public static float realtimeSinceStartup;
-		public static float fixedDeltaTime = 0.02f;
 	}
 
 	public class YieldInstruction

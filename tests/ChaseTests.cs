@@ -1,5 +1,5 @@
-// Job 8 (police chase) and the rules it rests on: PoliceGeneration's road and water branches, the stage's
-// extra police (bike, diver) and DiverManager's lanes (issue 7, items 7 and 8). Chases come at whole minutes
+// The police chase and the rules it rests on: PoliceGeneration's road and water branches, the stage's
+// extra police (bike, diver) and DiverManager's lanes. Chases come at whole minutes
 // of the ride's clock; the tests set that clock (and the stage and water mode as ObstacleManager sets them)
 // while the tutorial picture holds the first ride, so the police zone is the first row laid.
 using System.Reflection;
@@ -9,8 +9,8 @@ using Xunit;
 public class ChaseTests
 {
 	// A ride whose first row is the zone of this chase stage, on water when asked. Meeting it shows the first
-	// chase's picture, and the center van or boat waits while it shows (police move only while a ride runs,
-	// issue 5) until a touch. The bikes' and divers' clocks start where a last stage's follow loops may have
+	// chase's picture, and the center van or boat waits while it shows (police move only while a ride runs)
+	// until a touch. The bikes' and divers' clocks start where a last stage's follow loops may have
 	// left them.
 	static Character Chase(int stage, bool water, float policeClock = 0f)
 	{
@@ -48,7 +48,7 @@ public class ChaseTests
 		return null;
 	}
 
-	// Job 8: at a chase minute the next row is a police zone; meeting it shows the first chase's picture, seen
+	// At a chase minute the next row is a police zone; meeting it shows the first chase's picture, seen
 	// for good after a touch; then the van comes up ahead with its warning lights, the rider keeps out of its
 	// spray, and when it leaves the HUD's multiplier is 2.
 	[Fact]
@@ -85,7 +85,7 @@ public class ChaseTests
 		Assert.False(ObstacleManager.policeBike);
 	}
 
-	// Issue 7, item 8, and PoliceGeneration's water branch: a water chase at stage 2 sends a boat and arms a
+	// PoliceGeneration's water branch: a water chase at stage 2 sends a boat and arms a
 	// diver, who comes at the rider's lane from ahead, after the stage's delay also when a last stage's divers
 	// left their clock past it.
 	[Fact]
@@ -101,7 +101,7 @@ public class ChaseTests
 		Assert.False(ObstacleManager.policeBike);
 	}
 
-	// Issue 7, item 7, and DiverManager.GetArea: at water stage 5 the left diver takes the left lane and the
+	// DiverManager.GetArea: at water stage 5 the left diver takes the left lane and the
 	// right diver the right one, the first time round too.
 	[Fact]
 	public void FirstLeftDiverTakesTheLaneItsStageGives()

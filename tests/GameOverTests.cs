@@ -1,6 +1,6 @@
-// Jobs 9, 10, 11 and 18 (crash and game over, continue, pause, after the ride) and the rules they rest on:
+// Crash and game over, continue, pause and after the ride, and the rules they rest on:
 // CollisionProcessor's crash and shield branches, the continue offer's key price and refusal, the pause
-// panel's switches, ScoreCalculator's tally, the reload onto each screen, and issue 7's items 1 and 2.
+// panel's switches, ScoreCalculator's tally, the reload onto each screen, and the power-up bars at a crash.
 using System;
 using System.Text.RegularExpressions;
 using UnityEngine;
@@ -63,7 +63,7 @@ public class GameOverTests
 		return int.Parse(Regex.Match(screen, "RightAlignedYellow \"(\\d+)\" at \\(350, 20").Groups[1].Value);
 	}
 
-	// Job 9: riding straight on, the rider crashes; the continue offer (1 key, the 5 keys owned) follows; when
+	// Riding straight on, the rider crashes; the continue offer (1 key, the 5 keys owned) follows; when
 	// it runs out the tally shows the score, saved as the high score and sent to the leaderboard, and the
 	// coins total, saved.
 	[Fact]
@@ -82,7 +82,7 @@ public class GameOverTests
 		Assert.Contains("[android] submitDistanceScore(" + score + ")", run.Output);
 	}
 
-	// Job 10: "use keys" on the offer takes the key it costs and the ride goes on: HUD back, score growing.
+	// "Use keys" on the offer takes the key it costs and the ride goes on: HUD back, score growing.
 	[Fact]
 	public void UseKeysTakesTheKeyAndTheRideGoesOn()
 	{
@@ -93,7 +93,7 @@ public class GameOverTests
 		Assert.True(Score(screens[2]) > Score(screens[1]));
 	}
 
-	// Job 11: Escape while riding opens the pause panel with its switches; Resume counts 3, 2, 1 in real
+	// Escape while riding opens the pause panel with its switches; Resume counts 3, 2, 1 in real
 	// seconds (the game's time stands still) and the ride goes on.
 	[Fact]
 	public void PausePanelThenThreeTwoOneAndTheRideGoesOn()
@@ -109,7 +109,7 @@ public class GameOverTests
 		Assert.Contains("button Pause_Button", screens[5]);
 	}
 
-	// Job 18: "Ride again" on the tally reloads the level straight into a ride (no menu, no tutorial), and the
+	// "Ride again" on the tally reloads the level straight into a ride (no menu, no tutorial), and the
 	// bridges that outlive the reload are not made again.
 	[Fact]
 	public void RideAgainReloadsStraightIntoARide()
@@ -158,7 +158,7 @@ public class GameOverTests
 		Assert.True(WaitFor("Board_Continue", 0.5f));
 	}
 
-	// Issue 7, item 1: dying with the magnet and shocker bars on throws nothing and switches every bar and its
+	// Dying with the magnet and shocker bars on throws nothing and switches every bar and its
 	// effect off, so none is left on into a continue.
 	[Fact]
 	public void DyingWithMagnetAndShockerOnSwitchesEveryBarOff()
@@ -180,7 +180,7 @@ public class GameOverTests
 		Assert.False(EngineHost.FindAny("PaajiWithScooter/Chopper/RotateEffects/Shockers3Deffect").activeSelf);
 	}
 
-	// ScoreCalculator and issue 7, item 2: coins picked before a continue are credited once; the tally starts
+	// ScoreCalculator: coins picked before a continue are credited once; the tally starts
 	// from the coins saved before the ride, then drains the ride's coins into the total and 10 points each into
 	// the score, which is saved as the high score and sent to the leaderboard.
 	[Fact]
@@ -258,7 +258,7 @@ public class GameOverTests
 		Assert.True(WaitFor("Pause_Button", 4));
 	}
 
-	// Issue 5: the rider takes lane input only while a ride runs (state GameStart), not while the tutorial
+	// The rider takes lane input only while a ride runs (state GameStart), not while the tutorial
 	// picture holds the ride, and the pause button shows while it rides, not once it crashed.
 	[Fact]
 	public void RiderMovesOnlyWhileARideRunsAndThePauseButtonOnlyWhileRiding()

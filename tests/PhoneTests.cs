@@ -1,4 +1,4 @@
-// Jobs 15, 16 and 17 (free coins and videos, the phone bridge, adverts) and the rules they rest on:
+// Free coins and videos, the phone bridge and adverts, and the rules they rest on:
 // AndroidInterface's parsing of the phone's messages, TapjoySample's rewards and flags, LeadBolt's requests.
 using System;
 using System.Collections.Generic;
@@ -37,7 +37,7 @@ public class PhoneTests
 		return run.Output.Substring(start, run.Output.IndexOf("> " + to, start + 1) - start);
 	}
 
-	// Job 15: with the network on, each video's Get button asks Tapjoy, whose failure turns the loading bar
+	// With the network on, each video's Get button asks Tapjoy, whose failure turns the loading bar
 	// off and frees the buttons; the offer wall is asked too; a like gives 500 coins once the player returns.
 	[Fact]
 	public void FreeCoinsVideosFailAndLikeGivesCoinsOnReturn()
@@ -63,7 +63,7 @@ public class PhoneTests
 		Assert.Contains("C#: HandleShowOffersFailed", run.Output);
 	}
 
-	// Job 16: the phone's messages: the daily notice gives 100 coins, the leaderboard entry shows and a
+	// The phone's messages: the daily notice gives 100 coins, the leaderboard entry shows and a
 	// higher saved score is sent back, an unlocked achievement is saved, Escape asks for a rating and
 	// the dialog's answers call back, the app's pause pauses a ride, quit finishes the app.
 	[Fact]
@@ -90,7 +90,7 @@ public class PhoneTests
 		Assert.EndsWith("[android] finishApp()\n", run.Output);
 	}
 
-	// Job 17: the advert wall asked from the menu; while it is open the menu takes no taps; Escape closes
+	// The advert wall asked from the menu; while it is open the menu takes no taps; Escape closes
 	// it and the menu answers again.
 	[Fact]
 	public void AdvertFreezesTheMenuUntilClosed()

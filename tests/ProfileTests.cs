@@ -1,4 +1,4 @@
-// Jobs 1 and 20 (start-up and the saved profile) and the rules they rest on: PlayerDataFile's keys and first
+// Start-up and the saved profile, and the rules they rest on: PlayerDataFile's keys and first
 // launch, GamePlaySounds taking the saved "sound off" at start, and GameEvents' registration and state.
 using System;
 using System.IO;
@@ -7,7 +7,7 @@ using Xunit;
 
 public class ProfileTests
 {
-	// Job 20: what one run saves (a shield spent, sound off) is there at the next start, and the
+	// What one run saves (a shield spent, sound off) is there at the next start, and the
 	// first-launch grant of 5 keys and 10 shields is not given again. (237, 260) is the pause panel's SFX switch.
 	[Fact]
 	public void SavedProfileLastsIntoTheNextStart()

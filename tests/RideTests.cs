@@ -1,4 +1,4 @@
-// Jobs 2-7 (tap to ride, steering, road and rows, coins, power-ups, shield) played in the example's scene in this
+// Tap to ride, steering, road and rows, coins, power-ups and the shield, played in the example's scene in this
 // process, then the rules they rest on. Random is seeded; rows still come at random lanes, so checks fall in the
 // first seconds of a ride, before the first row arrives, or on objects a test lays in the rider's lane itself.
 using System;
@@ -80,7 +80,7 @@ public class RideTests
 		return rider.transform.position.x;
 	}
 
-	// Job 2: a tap in the menu's middle band sends the logo away and the rider into the officer; the ride starts
+	// A tap in the menu's middle band sends the logo away and the rider into the officer; the ride starts
 	// with the tutorial picture, and the road waits for a touch.
 	[Fact]
 	public void TapInMenuBandRidesIntoOfficerAndShowsTutorialUntilTouch()
@@ -114,7 +114,7 @@ public class RideTests
 		Assert.Equal(1, PlayerPrefs.GetInt("TutorialMode"));
 	}
 
-	// Job 3: swipes and arrow keys move the rider between the lanes at x -2.2, 0 and 2.2, and jump and slide.
+	// Swipes and arrow keys move the rider between the lanes at x -2.2, 0 and 2.2, and jump and slide.
 	[Fact]
 	public void SwipesAndArrowKeysChangeLaneJumpAndSlide()
 	{
@@ -137,7 +137,7 @@ public class RideTests
 		Assert.Equal(Enumerations.CharacterState.Moving, rider.state);
 	}
 
-	// Job 4: passed pieces go round to the far end with new rows, the pace follows the play time, and the road
+	// Passed pieces go round to the far end with new rows, the pace follows the play time, and the road
 	// turns to water and back. Nitro keeps the rider safe through the long ride; the play-time clock is set ahead.
 	[Fact]
 	public void RoadRecyclesPiecesWithRowsByPlayTimeAndSwitchesToWaterAndBack()
@@ -180,7 +180,7 @@ public class RideTests
 		Assert.Equal(-2.2f, car.transform.position.x, 2);
 	}
 
-	// Job 5: each coin met adds to the HUD's session coins and plays the coin sound a step higher: 1, 1.5, 2,
+	// Each coin met adds to the HUD's session coins and plays the coin sound a step higher: 1, 1.5, 2,
 	// 2.5, 3, then 1 again.
 	[Fact]
 	public void CoinsCountOnHudAndRaiseCoinSoundPitchInSteps()
@@ -204,7 +204,7 @@ public class RideTests
 		Assert.Equal("1 1.5 2 2.5 3 1 1.5 2 2.5 3 ", pitches);
 	}
 
-	// Job 6: each power-up shows its HUD bar and does its work: the shocker a super jump, the magnet pulls in the
+	// Each power-up shows its HUD bar and does its work: the shocker a super jump, the magnet pulls in the
 	// coins of the next lane, nitro a fast ride steered by tilting the phone.
 	[Fact]
 	public void PowerUpsShowHudBarsAndWork()
@@ -242,7 +242,7 @@ public class RideTests
 		Assert.Equal(Enumerations.CharacterState.Moving, rider.state);
 	}
 
-	// Job 7: a double tap uses one saved shield, which takes the next hit; the next shield is ready 5 s after.
+	// A double tap uses one saved shield, which takes the next hit; the next shield is ready 5 s after.
 	[Fact]
 	public void DoubleTapUsesSavedShieldThatAbsorbsHitAndNextComesAfterFiveSeconds()
 	{
@@ -344,7 +344,7 @@ public class RideTests
 		resetSteps.Invoke(null, null);
 	}
 
-	// Issue 7 item 5: every lane that the rows ask for, on the road and on water, in each time band, is a prefab
+	// Every lane that the rows ask for, on the road and on water, in each time band, is a prefab
 	// ("WaterCoinlane" loaded nothing, and placing the row threw).
 	[Fact]
 	public void EveryLaneTheRowsAskForIsAPrefab()
@@ -394,7 +394,7 @@ public class RideTests
 		}
 	}
 
-	// Issue 7 item 6: past five minutes each time band's new draw fills the queue (a draw of 5 left it empty and
+	// Past five minutes each time band's new draw fills the queue (a draw of 5 left it empty and
 	// the row placer refilled it without end), and each band sets its pace.
 	[Fact]
 	public void TimeBandDrawsPastFiveMinutesFillTheQueueAndSetThePace()

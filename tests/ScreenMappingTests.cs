@@ -1,4 +1,4 @@
-// Job 19 (part 002): PseudoRect_Potrait maps the 480 x 800 design values to the screen, and
+// PseudoRect_Potrait maps the 480 x 800 design values to the screen, and
 // DisplayMetricsUtil's resolution type picks the menu's fonts (MainMenu.DecideFont).
 using SetGUIResolutionAutomatically;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// Jobs 12, 13 and 14 (upgrades, riders, in-app store) and the rules they rest on: StoreManager's prices,
+// Upgrades, riders and the in-app store, and the rules they rest on: StoreManager's prices,
 // limits and currencies, BuyCharacter, BuyLife, InAppData's amounts and the purchase callbacks.
 using System;
 using System.Collections.Generic;
@@ -26,7 +26,7 @@ public class StoreTests
 		AndroidJavaObject.Calls.Clear();
 	}
 
-	// Job 12: a shield and five nitro levels bought on the Upgrades screen; at level 5 the buy button
+	// A shield and five nitro levels bought on the Upgrades screen; at level 5 the buy button
 	// gives way to "full", and a further tap there takes nothing.
 	[Fact]
 	public void UpgradesTakeCoinsSaveLevelsAndShowFullAtLevelFive()
@@ -43,7 +43,7 @@ public class StoreTests
 		Assert.Equal("3850", run.Saved("COINS"));
 	}
 
-	// Job 13: the tray swiped to Bella, her price shown, the key button buys and equips her: coins taken,
+	// The tray swiped to Bella, her price shown, the key button buys and equips her: coins taken,
 	// saved as bought and selected, and her model replaces the rider's.
 	[Fact]
 	public void RiderBoughtWithCoinsIsSavedAndSwapsTheModel()
@@ -59,7 +59,7 @@ public class StoreTests
 		Assert.Equal("1", run.Saved("SELECTED_BIKER"));
 	}
 
-	// Job 14: prices and texts come from the phone; a buy button asks the phone's billing, which answers
+	// Prices and texts come from the phone; a buy button asks the phone's billing, which answers
 	// unpaid, so no coins arrive.
 	[Fact]
 	public void StoreShowsThePhonesPricesAndAsksBillingWhichCreditsNothing()
@@ -78,7 +78,7 @@ public class StoreTests
 
 	// Each level costs its own price (nitro 500 to 6000, magnet and shocker 500 to 5000, charged before the
 	// next is set), a shield 650 at any count; the last upgrade and the 99th shield unlock achievements
-	// with the phone's ids (issue 7 item 4); short of coins, a pop-up.
+	// with the phone's ids; short of coins, a pop-up.
 	[Fact]
 	public void UpgradePricesByLevelShieldPriceAndShortCoins()
 	{
@@ -214,7 +214,7 @@ public class StoreTests
 		Assert.Equal("20 keys", InAppData.BOX_OF_KEYS_DESC);
 	}
 
-	// Issue 7 item 3: a shield bought after a ride adds to the shields left, not to the count the store
+	// A shield bought after a ride adds to the shields left, not to the count the store
 	// read when it was first opened.
 	[Fact]
 	public void ShieldBoughtAfterARideAddsToTheShieldsLeft()
@@ -226,7 +226,7 @@ public class StoreTests
 		Assert.Equal("350", run.Saved("COINS"));
 	}
 
-	// Issue 7 item 4: achievements reach the phone with AndroidInterface's ids: the whole gang bought, and
+	// Achievements reach the phone with AndroidInterface's ids: the whole gang bought, and
 	// a score of millions at game over (the store's upgrade and shield ones: the prices test above).
 	[Fact]
 	public void AchievementsUseThePhonesIds()

@@ -65,9 +65,9 @@ public class AndroidInterface : MonoBehaviour
 
     public void InitStorePrice(string message)
     {
-        string[] test = message.Split('~');
-        test[1] = test[1].Substring(0, test[1].Length - 3);
-        PlayerPrefs.SetString(test[0] + "_RATE", test[1]);
+        string[] parts = message.Split('~');
+        parts[1] = parts[1].Substring(0, parts[1].Length - 3);
+        PlayerPrefs.SetString(parts[0] + "_RATE", parts[1]);
         PlayerPrefs.Save();
         InAppData.ReadInAppData();
     }
@@ -75,8 +75,8 @@ public class AndroidInterface : MonoBehaviour
 
     public void InitStoreDesc(string message)
     {
-        string[] test = message.Split('~');
-        PlayerPrefs.SetString(test[0] + "_DESC", test[1]);
+        string[] parts = message.Split('~');
+        PlayerPrefs.SetString(parts[0] + "_DESC", parts[1]);
         PlayerPrefs.Save();
         InAppData.ReadInAppData();
     }
@@ -136,13 +136,13 @@ public class AndroidInterface : MonoBehaviour
         }
     }
 
-    public void InitAchievement(string achievementIdOrLocked)
+    public void InitAchievement(string achievementIdAndUnlocked)
     {
-        string[] test = achievementIdOrLocked.Split('~');
+        string[] parts = achievementIdAndUnlocked.Split('~');
 
-        if (!test[1].Equals("true"))
+        if (!parts[1].Equals("true"))
         {
-            switch(test[0])
+            switch(parts[0])
             {
                 case MillionareID:
                     if (PlayerDataFile.IsMillionareUnlocked)
@@ -177,7 +177,7 @@ public class AndroidInterface : MonoBehaviour
         }
         else
         {
-            switch(test[0])
+            switch(parts[0])
             {
                 case MillionareID:
                     PlayerDataFile.IsMillionareUnlocked = true;
@@ -212,16 +212,16 @@ public class AndroidInterface : MonoBehaviour
 
     public void OnScoreFetched(string data)
     {
-        string[] test = data.Split('~');
-        PLAYER_LB_DATA.score = int.Parse(test[0]);
-        PLAYER_LB_DATA.name = test[1];
-        PLAYER_LB_DATA.rank = test[2];
-        int highScore = int.Parse(test[0]);
+        string[] parts = data.Split('~');
+        PLAYER_LB_DATA.score = int.Parse(parts[0]);
+        PLAYER_LB_DATA.name = parts[1];
+        PLAYER_LB_DATA.rank = parts[2];
+        int leaderboardScore = int.Parse(parts[0]);
 
-        if (PlayerDataFile.HighScore < highScore)
+        if (PlayerDataFile.HighScore < leaderboardScore)
         {
         }
-        else if (PlayerDataFile.HighScore > highScore)
+        else if (PlayerDataFile.HighScore > leaderboardScore)
         {
 			if(activity != null)
             activity.Call("submitDistanceScore", PlayerDataFile.HighScore);

@@ -746,9 +746,7 @@ public static class PlayerDataFile {
 	{
 		get
 		{
-			DateTime d = new DateTime();
-			d = DateTime.ParseExact(PlayerPrefs.GetString(KeyMap[PlayerDataEnum.LAST_KEY_VIDEO_TIME], "0001-01-01-00-00-00"), "yyyy-MM-dd-HH-mm-ss", null);
-			return d;
+			return DateTime.ParseExact(PlayerPrefs.GetString(KeyMap[PlayerDataEnum.LAST_KEY_VIDEO_TIME], "0001-01-01-00-00-00"), "yyyy-MM-dd-HH-mm-ss", null);
 		}
 		set
 		{
@@ -762,9 +760,7 @@ public static class PlayerDataFile {
 	{
 		get
 		{
-			DateTime d = new DateTime();
-			d = DateTime.ParseExact(PlayerPrefs.GetString(KeyMap[PlayerDataEnum.LAST_FREEBIE_VIDEO_TIME], "0001-01-01-00-00-00"), "yyyy-MM-dd-HH-mm-ss", null);
-			return d;
+			return DateTime.ParseExact(PlayerPrefs.GetString(KeyMap[PlayerDataEnum.LAST_FREEBIE_VIDEO_TIME], "0001-01-01-00-00-00"), "yyyy-MM-dd-HH-mm-ss", null);
 		}
 		set
 		{

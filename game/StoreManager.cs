@@ -29,7 +29,6 @@ public static class StoreManager
     {
         ItemsMap = new Dictionary<ItemEnum, Item>();
         Array values = Enum.GetValues(typeof(ItemEnum));
-        int num = 0;
         foreach (ItemEnum item in values)
         {
             Item value = null;
@@ -50,7 +49,6 @@ public static class StoreManager
             }
             ItemsMap.Add(item, value);
             value.CostPrice = GetCostPrice(item);
-            num++;
         }
     }
 
@@ -182,49 +180,49 @@ public static class StoreManager
     /// </summary>
     private static int GetCostPrice(ItemEnum item)
     {
-        int num = -1;
+        int price = -1;
         switch (item)
         {
             case ItemEnum.NITRO:
                 switch (StoreManager.ItemsMap[item].State)
                 {
                     case 0:
-                        num = 500;
+                        price = 500;
                         break;
                     case 1:
-                        num = 1500;
+                        price = 1500;
                         break;
                     case 2:
-                        num = 3000;
+                        price = 3000;
                         break;
                     case 3:
-                        num = 4500;
+                        price = 4500;
                         break;
                     case 4:
-                        num = 6000;
+                        price = 6000;
                         break;
                 }
                 break;
             case ItemEnum.SHIELD:
-                num = 650;
+                price = 650;
                 break;
             case ItemEnum.SHOCKER:
                 switch (StoreManager.ItemsMap[item].State)
                 {
                     case 0:
-                        num = 500;
+                        price = 500;
                         break;
                     case 1:
-                        num = 1000;
+                        price = 1000;
                         break;
                     case 2:
-                        num = 2000;
+                        price = 2000;
                         break;
                     case 3:
-                        num = 3500;
+                        price = 3500;
                         break;
                     case 4:
-                        num = 5000;
+                        price = 5000;
                         break;
                 }
                 break;
@@ -232,24 +230,24 @@ public static class StoreManager
                 switch (StoreManager.ItemsMap[item].State)
                 {
                     case 0:
-                        num = 500;
+                        price = 500;
                         break;
                     case 1:
-                        num = 1000;
+                        price = 1000;
                         break;
                     case 2:
-                        num = 2000;
+                        price = 2000;
                         break;
                     case 3:
-                        num = 3500;
+                        price = 3500;
                         break;
                     case 4:
-                        num = 5000;
+                        price = 5000;
                         break;
                 }
                 break;
         }
-        return num;
+        return price;
     }
 
     /// <summary>
@@ -260,9 +258,8 @@ public static class StoreManager
     {
         if (StoreManager.ItemsMap[item].Currency == currency)
         {
-            int num = 0;
-            num = ((currency != 0) ? PlayerDataFile.Keys : PlayerDataFile.Coins);
-            if (num >= StoreManager.ItemsMap[item].CostPrice)
+            int balance = ((currency != Currency.COIN) ? PlayerDataFile.Keys : PlayerDataFile.Coins);
+            if (balance >= StoreManager.ItemsMap[item].CostPrice)
             {
                 // The level is saved and currency taken only when Buy reports success.
                 if (StoreManager.ItemsMap[item].Buy())

@@ -209,13 +209,13 @@ public class TapjoySample : MonoBehaviour
                 }
                 else if(PlayerDataFile.TotalFreebieClicks % 13 == 0)
 				{
-                    int x = Random.Range(0, 3);
-                    if (x == 0)
+                    int prize = Random.Range(0, 3);
+                    if (prize == 0)
                     {
                         PlayerDataFile.Coins += 1001;
                         AndroidInterface.ShowPopUp("You have earned 1000 coins today!!");
                     }
-                    else if (x == 1)
+                    else if (prize == 1)
                     {
                         PlayerDataFile.ShieldCount += 10;
                         AndroidInterface.ShowPopUp("You have earned 10 shields today!!");
@@ -228,13 +228,13 @@ public class TapjoySample : MonoBehaviour
 				}
                 else if(PlayerDataFile.TotalFreebieClicks % 10 == 0)
 				{
-					int x = Random.Range(0, 3);
-					if (x == 0)
+					int prize = Random.Range(0, 3);
+					if (prize == 0)
 					{
                         PlayerDataFile.Coins += 751;
                         AndroidInterface.ShowPopUp("You have earned 750 coins today!!");
                     }
-					else if (x == 1)
+					else if (prize == 1)
 					{
 						PlayerDataFile.ShieldCount += 5;
                         AndroidInterface.ShowPopUp("You have earned 5 shields today!!");
@@ -247,13 +247,13 @@ public class TapjoySample : MonoBehaviour
                 }
                 else
                 {
-                    int x = Random.Range(0, 3);
-                    if (x == 0)
+                    int prize = Random.Range(0, 3);
+                    if (prize == 0)
                     {
                         PlayerDataFile.Coins += 251;
                         AndroidInterface.ShowPopUp("You have earned 250 coins today!!");
                     }
-                    else if (x == 1)
+                    else if (prize == 1)
                     {
                         PlayerDataFile.ShieldCount += 3;
                         AndroidInterface.ShowPopUp("You have earned 3 shields today!!");

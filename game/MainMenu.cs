@@ -36,13 +36,13 @@ public class MainMenu : MonoBehaviour
     /// Static guard: the daily coin popup is granted at most once per process, even across scene
     /// reloads.
     /// </summary>
-    private static bool isLoaded = false;
+    private static bool dailyCoinsAwarded = false;
     public Texture2D mainScreenTex;
     public Texture2D loader;
     public Texture2D loadingFill;
     /// <summary>
     /// Static, so the splash and loader play once per process and are skipped when reloadLevel
-    /// reloads the scene. Line 878 sets it again to replay the loader before Upgrades.
+    /// reloads the scene. mainMenuGUI sets it again to replay the loader before Upgrades.
     /// </summary>
     static bool showLoading = true;
     static bool showCompanyLogo = true;
@@ -724,7 +724,7 @@ public class MainMenu : MonoBehaviour
         {
 
             // Begin and end must match: the scroll view is opened only when the like row is shown,
-            // and line 786 closes it under the same test.
+            // and the GUI.EndScrollView at the end closes it under the same test.
             scrollPosition = GUI.BeginScrollView(PseudoRect_Potrait.SetRect(0, 200, 480, 507), scrollPosition, PseudoRect_Potrait.SetRect(-32, 0, 410, 650));
             if (!isScrolling)
             {
@@ -733,7 +733,7 @@ public class MainMenu : MonoBehaviour
         }
         else
         {
-            // Without the like row the layout fits, so a plain group is used. Line 790 closes it.
+            // Without the like row the layout fits, so a plain group is used. The GUI.EndGroup at the end closes it.
             GUI.BeginGroup(PseudoRect_Potrait.SetRect(32, 200, 410, 490));
         }
 
@@ -1107,12 +1107,12 @@ public class MainMenu : MonoBehaviour
             deltaTime -= Time.deltaTime;
         }
         // The daily coin award waits until the tap lockout has expired, and is granted once per
-        // process through isLoaded.
-        if (AndroidInterface.IsNotified && !isLoaded && deltaTime < 0)
+        // process through dailyCoinsAwarded.
+        if (AndroidInterface.IsNotified && !dailyCoinsAwarded && deltaTime < 0)
         {
             AndroidInterface.ShowPopUp("You have earned 100 coins today!");
             PlayerDataFile.Coins += 100;
-            isLoaded = true;
+            dailyCoinsAwarded = true;
         }
         if (SystemInfo.deviceType == DeviceType.Desktop)
         {
@@ -1562,17 +1562,17 @@ public class MainMenu : MonoBehaviour
     {
         // Both font arrays are indexed by resolution type, so each needs an entry for every value
         // GetResolutionType returns.
-        Font smallFocus = smallFonts[((int)DisplayMetricsUtil.GetResolutionType())];
-        Font largeFocus = largeFonts[((int)DisplayMetricsUtil.GetResolutionType())];
+        Font smallFont = smallFonts[((int)DisplayMetricsUtil.GetResolutionType())];
+        Font largeFont = largeFonts[((int)DisplayMetricsUtil.GetResolutionType())];
 
         for (int i = 0; i < customSkin.customStyles.Length; i++)
         {
-            customSkin.customStyles[i].font = smallFocus;
+            customSkin.customStyles[i].font = smallFont;
         }
 
         // The large style is set after the loop so its own font is not overwritten with the small
         // one.
-        customSkin.FindStyle("MiddleAlignedWhite54").font = largeFocus;
+        customSkin.FindStyle("MiddleAlignedWhite54").font = largeFont;
     }
 
     private void initGame()
@@ -1640,7 +1640,7 @@ public class MainMenu : MonoBehaviour
                 rotatingDisc.transform.RotateAroundLocal(Vector3.up, counter);
             }
             isScrolling = false;
-            // Reset for the next swipe. It must equal the value at line 13, or later stops drift
+            // Reset for the next swipe. It must equal counter's starting value, or later stops drift
             // off the slot grid.
             counter = 0.785f;
         }
@@ -1812,16 +1812,14 @@ public class MainMenu : MonoBehaviour
     }
     private void setRender(bool isOn)
     {
-        Renderer renderer;
         // Every Renderer in the scene is switched, the menu scene included, not just this object's
         // children.
-        foreach (UnityEngine.Object obj in FindObjectsOfType(typeof(Renderer)))
+        foreach (Renderer renderer in FindObjectsOfType(typeof(Renderer)))
         {
-            renderer = (Renderer)obj;
             renderer.enabled = isOn;
         }
     }
-    private void reloadLevel(int i)
+    private void reloadLevel(int choice)
     {
         // Listeners from the outgoing scene are dropped before the reload. Without this, their
         // handlers would still be called on destroyed objects.
@@ -1829,7 +1827,7 @@ public class MainMenu : MonoBehaviour
         CameraEvents.ResetEvents();
         CharacterAnimationEvents.ResetEvents();
         // This must be set before LoadLevel, because initGame in the new scene branches on it.
-        CHOICE = i;
+        CHOICE = choice;
         Application.LoadLevel(Application.loadedLevel);
     }
     #endregion

@@ -91,7 +91,7 @@ public class CopVanControl : MonoBehaviour {
 				}
 				copVan.transform.Translate(Vector3.forward * VAN_COMING_SPEED * Time.deltaTime);
 				// area is the lane the van came from and destinationArea is the lane it fires
-				// from. The flag is true only for a Left-to-Right or Right-to-Left crossing, which
+				// from. crossesTwoLanes is true only for a Left-to-Right or Right-to-Left crossing, which
 				// keeps the zero threshold and lets the van cross the middle.
 				switch (area) {
 					case Enumerations.Area.Mid: {
@@ -338,28 +338,28 @@ public class CopVanControl : MonoBehaviour {
 	public bool isRightTurning;
 	
 	/// <summary>
-	/// The van yaws left until its x passes leavingRotation, then yaws back toward straight. When
-	/// it overshoots past zero, it snaps to 0. leavingRotation is 0 for a full crossing, ±1.1 for
+	/// The van yaws left until its x passes leftBounds, then yaws back toward straight. When
+	/// it overshoots past zero, it snaps to 0. leftBounds is 0 for a full crossing, ±1.1 for
 	/// one lane, and 0 when already in the target lane.
 	/// </summary>
-	private void RotateLeft(float speed,bool flag) {
-		float leavingRotation = 0;
+	private void RotateLeft(float speed,bool crossesTwoLanes) {
+		float leftBounds = 0;
 		switch(area) {
 			case Enumerations.Area.Left: {
 				break;
 			}
 			case Enumerations.Area.Mid: {
-				leavingRotation = -1.1f;
+				leftBounds = -1.1f;
 				break;
 			}
 			case Enumerations.Area.Right: {
-				if(!flag) {
-					leavingRotation = 1.1f;
+				if(!crossesTwoLanes) {
+					leftBounds = 1.1f;
 				}
 				break;
 			}
 		}
-		if(copVan.transform.position.x > leavingRotation) {
+		if(copVan.transform.position.x > leftBounds) {
 			copVan.transform.Rotate(-Vector3.up * speed * Time.deltaTime);
 		}
 		else {
@@ -374,25 +374,25 @@ public class CopVanControl : MonoBehaviour {
 			
 		}
 	}
-	private void RotateRight(float speed,bool flag) {
-		float leavingRotation = 0;
+	private void RotateRight(float speed,bool crossesTwoLanes) {
+		float rightBounds = 0;
 		switch(area) {
 			
 			case Enumerations.Area.Left: {
-				if(!flag) {
-					leavingRotation = -1.1f;
+				if(!crossesTwoLanes) {
+					rightBounds = -1.1f;
 				}
 				break;
 			}
 			case Enumerations.Area.Mid: {
-				leavingRotation = 1.1f;
+				rightBounds = 1.1f;
 				break;
 			}
 			case Enumerations.Area.Right: {
 				break;
 			}
 		}
-		if(copVan.transform.position.x < leavingRotation) {
+		if(copVan.transform.position.x < rightBounds) {
 			copVan.transform.Rotate(Vector3.up * speed * Time.deltaTime);
 		}
 		else {

@@ -23,7 +23,7 @@ public class DiverManager : MonoBehaviour {
 	
 	private Character characterScript;
 	private Enumerations.Area area;
-	private bool lP;
+	private bool isLeftDiverStarting;
 	
 	void Start () {
 		characterScript = GameObject.Find("PaajiWithScooter").GetComponent<Character>();
@@ -36,14 +36,14 @@ public class DiverManager : MonoBehaviour {
 			// and stateTime is reused for the follow-up spacing.
 			if(stateTime > waitTime) {
 				if(leftPolice) {
-					lP = true;
+					isLeftDiverStarting = true;
 					leftPoliceRemain = true;
 					leftPoliceScript.StartFollow(GetArea());
 					leftPoliceCount++;
 					leftPolice = false;
 				}
 				if(rightPolice) {
-					lP = false;
+					isLeftDiverStarting = false;
 					rightPoliceScript.StartFollow(GetArea());
 					rightPoliceCount++;
 					rightPoliceRemain = true;
@@ -63,13 +63,13 @@ public class DiverManager : MonoBehaviour {
 				// side stops after three follows in total. Both sides share one stateTime, so a
 				// start on one side delays the other.
 				if(rightPoliceRemain && !rightPoliceScript.startFollowing && rightPoliceCount < 3 && stateTime > waitTimeRight) {
-					lP = false;
+					isLeftDiverStarting = false;
 					rightPoliceScript.StartFollow(GetArea());
 					rightPoliceCount++;
 					stateTime = 0;
 				}
 				if(leftPoliceRemain && !leftPoliceScript.startFollowing && leftPoliceCount < 3 && stateTime > waitTimeLeft) {
-					lP = true;
+					isLeftDiverStarting = true;
 					leftPoliceScript.StartFollow(GetArea());
 					leftPoliceCount++;
 					stateTime = 0;
@@ -123,7 +123,7 @@ public class DiverManager : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Chooses the lane a diver follows in. lP marks the left diver. Stages 3 and those not listed
+	/// Chooses the lane a diver follows in. isLeftDiverStarting marks the left diver. Stages 3 and those not listed
 	/// follow the player's current lane.
 	/// </summary>
 	private Enumerations.Area GetArea() {
@@ -134,7 +134,7 @@ public class DiverManager : MonoBehaviour {
 			return Enumerations.Area.Right;
 		}
 		else if(ObstacleManager.policeModeCount == 5) {
-			if(leftPoliceRemain && lP) {
+			if(leftPoliceRemain && isLeftDiverStarting) {
 				return Enumerations.Area.Left;
 			}
 			else {
@@ -145,7 +145,7 @@ public class DiverManager : MonoBehaviour {
 			return Enumerations.Area.Mid;
 		}
 		else if(ObstacleManager.policeModeCount == 8) {
-			if(leftPoliceRemain && lP) {
+			if(leftPoliceRemain && isLeftDiverStarting) {
 				return Enumerations.Area.Mid;
 			}
 			else {
@@ -153,7 +153,7 @@ public class DiverManager : MonoBehaviour {
 			}
 		}
 		else if(ObstacleManager.policeModeCount == 9) {
-			if(leftPoliceRemain && lP) {
+			if(leftPoliceRemain && isLeftDiverStarting) {
 				return Enumerations.Area.Left;
 			}
 			else {

@@ -23,7 +23,7 @@ public class PoliceBehaviour : MonoBehaviour
 		startFollowing = false;
 		
 		target = GameObject.Find("PaajiWithScooter");
-		script = (Character) target.GetComponent<Character>();
+		script = target.GetComponent<Character>();
 		
 		speed = 9.0f;
 		SetMyArea(script.characterArea);
@@ -170,9 +170,7 @@ public class PoliceBehaviour : MonoBehaviour
 	{
 		if(showDangerSignal)
 		{
-			Rect	rect;
-			
-			rect = new Rect();
+			Rect	rect = new Rect();
 			
 			switch(area)
 			{

@@ -261,10 +261,10 @@ public class PoliceBoatControl : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// flag true means the turn crosses two lanes, so the x bound stays 0 and the boat steers
+	/// crossesTwoLanes true means the turn crosses two lanes, so the x bound stays 0 and the boat steers
 	/// further over. Once past the bound, the yaw eases back toward zero and then snaps to it.
 	/// </summary>
-	private void RotateLeft(float speed, bool flag) {
+	private void RotateLeft(float speed, bool crossesTwoLanes) {
 		float leftBounds = 0;
 		switch(area) {
 			case Enumerations.Area.Left:
@@ -273,7 +273,7 @@ public class PoliceBoatControl : MonoBehaviour {
 				leftBounds = -1.1f;
 				break;
 			case Enumerations.Area.Right:
-                if (!flag)
+                if (!crossesTwoLanes)
 					leftBounds = 1.1f;
 				break;
 		}
@@ -289,14 +289,14 @@ public class PoliceBoatControl : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Mirror of RotateLeft: flag true lets a boat from the left lane steer past the middle bound
+	/// Mirror of RotateLeft: crossesTwoLanes true lets a boat from the left lane steer past the middle bound
 	/// of -1.1.
 	/// </summary>
-	private void RotateRight(float speed, bool flag) {
+	private void RotateRight(float speed, bool crossesTwoLanes) {
 		float rightBounds = 0;
 		switch(area) {
 			case Enumerations.Area.Left:
-                if (!flag)
+                if (!crossesTwoLanes)
 					rightBounds = -1.1f;
 				break;
 			case Enumerations.Area.Mid:

@@ -115,7 +115,7 @@ internal class PowerUp
         // Moves progress back by 30% of the bar, which extends the remaining time, and clamps at
         // 0. With length 110, progress 50 becomes 17 and progress 20 becomes 0.
         this.progress -= 0.3f * this.length;
-        if ((double)this.progress >= 0.0)
+        if (this.progress >= 0f)
             return;
         this.progress = 0.0f;
     }
@@ -131,14 +131,14 @@ internal class PowerUp
             {
                 if (PowerUp.currentProgressBars[index].Id != 0)
                 {
-                    if ((double)PowerUp.currentProgressBars[index].Progress < (double)PowerUp.currentProgressBars[index].length)
+                    if (PowerUp.currentProgressBars[index].Progress < PowerUp.currentProgressBars[index].length)
                         PowerUp.currentProgressBars[index].progress += PowerUp.currentProgressBars[index].step * deltaTime;
                     else
                         PowerUp.SetPowerUp(PowerUp.currentProgressBars[index].id, false);
                 }
                 else if (PowerUp.currentProgressBars[index].Id == 0 && !ObstacleManager.policeModeActivated)
                 {
-                    if ((double)PowerUp.currentProgressBars[index].Progress < (double)PowerUp.currentProgressBars[index].length)
+                    if (PowerUp.currentProgressBars[index].Progress < PowerUp.currentProgressBars[index].length)
                         PowerUp.currentProgressBars[index].progress += PowerUp.currentProgressBars[index].step * deltaTime;
                     else
                         PowerUp.SetPowerUp(PowerUp.currentProgressBars[index].id, false);
@@ -146,7 +146,7 @@ internal class PowerUp
             }
             else if (PowerUp.progressBars[0].IsActive && PowerUp.currentProgressBars[index].Id == -1)
             {
-                if ((double)PowerUp.currentProgressBars[index].Progress < (double)PowerUp.currentProgressBars[index].length)
+                if (PowerUp.currentProgressBars[index].Progress < PowerUp.currentProgressBars[index].length)
                     PowerUp.currentProgressBars[index].progress += PowerUp.currentProgressBars[index].step * deltaTime;
                 else
                     PowerUp.SetPowerUp(PowerUp.currentProgressBars[index].id, false);

@@ -166,20 +166,20 @@ stopPanning=true;
 		// frame.
 		for(var i = 0; i < road.Count;i++){
 				
-				Transform childOBJ=null;
+				Transform endRoad=null;
 				
 				Transform[] children = road[i].GetComponentsInChildren<Transform>();
 				
 				foreach(Transform s in children){
 					if(s.name == "EndRoad"){
-						childOBJ=s;
+						endRoad=s;
 						break;
 					}
 				}
 				
 				// Every piece must have an EndRoad child. A piece whose end is more than 40 units
 				// behind the camera is recycled.
-				if(childOBJ.position.z-camera.transform.position.z < -40)
+				if(endRoad.position.z-camera.transform.position.z < -40)
 				{
 				GameObject obj=road[i];
 				road.Remove(road [i]);

@@ -40,14 +40,14 @@ public class ScoreCalculator : MonoBehaviour
             else
             {
                 coins = PlayerSessionData.SESSION_COINS;
-                if ((double) timeGap > 0)
+                if (timeGap > 0)
                 {
                     timeGap -= Time.deltaTime;
                 }
                 else reverse = true;
             }
          }
-         else if ((double)coins > 0)
+         else if (coins > 0)
          {
              coins = coins - PlayerSessionData.SESSION_COINS * Time.deltaTime / 2f;
              totalCoins = totalCoins + PlayerSessionData.SESSION_COINS * Time.deltaTime / 2f;
@@ -80,17 +80,17 @@ public class ScoreCalculator : MonoBehaviour
         scoreWeight = 10;
         PlayerDataFile.Coins += PlayerSessionData.SESSION_COINS - creditedCoins;
         creditedCoins = PlayerSessionData.SESSION_COINS;
-        int score = PlayerSessionData.SESSION_SCORE + scoreWeight * PlayerSessionData.SESSION_COINS;
-        PlayerDataFile.HighScore = score;
-        AndroidInterface.UpdateDistanceLeaderBoard(score);
+        int finalScore = PlayerSessionData.SESSION_SCORE + scoreWeight * PlayerSessionData.SESSION_COINS;
+        PlayerDataFile.HighScore = finalScore;
+        AndroidInterface.UpdateDistanceLeaderBoard(finalScore);
 
-        if(!PlayerSessionData.IsMillionareUnlocked && score >= 1000000)
+        if(!PlayerSessionData.IsMillionareUnlocked && finalScore >= 1000000)
         {
             PlayerDataFile.IsMillionareUnlocked = true;
             AndroidInterface.UnlockAchievement(AndroidInterface.MillionareID);
         }
 
-        if(!PlayerSessionData.IsAmOnFireUnlocked && score >= 5000000)
+        if(!PlayerSessionData.IsAmOnFireUnlocked && finalScore >= 5000000)
         {
             PlayerDataFile.IsIamOnFireUnlocked = true;
             AndroidInterface.UnlockAchievement(AndroidInterface.IamOnFireID);

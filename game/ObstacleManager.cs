@@ -113,15 +113,15 @@ public class ObstacleManager : MonoBehaviour
 
     }
     /// <summary>
-    /// /*Finds the obstacle pattern position
+    /// Finds the obstacle pattern position.
     /// </summary>
     /// <param name="obj">Object.</param>
     /// <param name="NoOfObstaclePattern">No of obstacle pattern.</param>
     public void FindObstaclePatternPosition(GameObject obj, int NoOfObstaclePattern)
     {
         // An unbounded loop. The only exit is the break once startPoint has moved past the spawn
-        // window. z is never read, so the z-- before continue has no effect on termination.
-        for (int z = 0; ; z++)
+        // window.
+        for (;;)
         {
             // Rows are placed while startPoint.z lies within 63.3 units ahead of obj. Each placed
             // row pushes startPoint forward, so the loop eventually leaves the window.
@@ -262,7 +262,6 @@ public class ObstacleManager : MonoBehaviour
                     // window check is retried. The holder fetched for this pass is destroyed
                     // because no row was placed on it.
                     GeneratePatternThroughTime(obj, 10);
-                    z--;
                     Destroy(pos);
                     continue;
                 }
@@ -284,15 +283,15 @@ public class ObstacleManager : MonoBehaviour
                     {
                         if (HasPattern(patternList[0], "PoliceZone"))
                         {
-                            GameObject pos1 = obstaclePoolingScript.RemoveObstacles("ObstaclePosition");
-                            pos1.transform.position = new Vector3(pos1.transform.position.x, pos1.transform.position.y, startPoint.z);
+                            GameObject pos = obstaclePoolingScript.RemoveObstacles("ObstaclePosition");
+                            pos.transform.position = new Vector3(pos.transform.position.x, pos.transform.position.y, startPoint.z);
                             Patterns pattern = patternList[0];
                             patternList.Remove(patternList[0]);
                             GameObject center = obstaclePoolingScript.RemoveObstacles(pattern.Center);
                             center.transform.position = new Vector3(0f, center.transform.position.y, startPoint.z);
-                            center.transform.parent = pos1.transform;
-                            pos1.transform.parent = obj.transform;
-                            lastPatternPosition = pos1;
+                            center.transform.parent = pos.transform;
+                            pos.transform.parent = obj.transform;
+                            lastPatternPosition = pos;
                             startPoint = new Vector3(0f, 0f, startPoint.z + distanceBetweenObstacles);
 
                         }
@@ -1481,10 +1480,10 @@ public class ObstacleManager : MonoBehaviour
         // value, so the row keeps its other two objects.
         if (HasPattern(p, "StopBoard") && p.Center != "StopBoard")
         {
-            string st = p.Center;
+            string oldCenter = p.Center;
             p.Center = "StopBoard";
-            p.Left = (p.Left != "StopBoard") ? p.Left : st;
-            p.Right = (p.Right != "StopBoard") ? p.Right : st;
+            p.Left = (p.Left != "StopBoard") ? p.Left : oldCenter;
+            p.Right = (p.Right != "StopBoard") ? p.Right : oldCenter;
             p.Center = "StopBoard";
         }
 
@@ -1871,8 +1870,8 @@ public class ObstacleManager : MonoBehaviour
                 // After 20 seconds, police mode starts whenever the whole seconds of
                 // RoadPanning.time fall in 0..5 of a minute, for example 60..65 or 120..125. It is
                 // skipped while the first progress bar is active.
-                int randomPoliceTime = (int)RoadPanning.time % 60;
-                if (randomPoliceTime <= 5 && !policeMode && !PowerUp.progressBars[0].IsActive)
+                int secondOfMinute = (int)RoadPanning.time % 60;
+                if (secondOfMinute <= 5 && !policeMode && !PowerUp.progressBars[0].IsActive)
                 {
                     ActivePoliceMode();
                     break;

@@ -13,9 +13,9 @@ public class CameraControling : MonoBehaviour {
 	float heightDamping =2.0f;
 	float rotationDamping =0.8f;
 	public float fieldOfView ;
-	float maxHeight = 10;
-	float maxDistance = 20;
-	float maxFieldOfView = 35;
+	float easedHeight = 10;
+	float easedDistance = 20;
+	float easedFieldOfView = 35;
 	public GameObject targetedGameObjInNormal;
 	public GameObject targetedGameObjInUnderTruck;
 	public GameObject targetedGameObjInMenu;
@@ -40,10 +40,10 @@ public class CameraControling : MonoBehaviour {
 	{
 		// The values are eased by a fraction each frame instead of being set at once; for example
 		// at 60 fps each step covers about 3% of the remaining gap.
-		if(maxHeight!=height || maxDistance!=distance || maxFieldOfView!=fieldOfView){
-			maxHeight = Mathf.Lerp(maxHeight, height, heightDamping * Time.deltaTime);
-			maxDistance = Mathf.Lerp(maxDistance, distance, heightDamping * Time.deltaTime);
-			maxFieldOfView = Mathf.Lerp(maxFieldOfView, fieldOfView, heightDamping * Time.deltaTime);
+		if(easedHeight!=height || easedDistance!=distance || easedFieldOfView!=fieldOfView){
+			easedHeight = Mathf.Lerp(easedHeight, height, heightDamping * Time.deltaTime);
+			easedDistance = Mathf.Lerp(easedDistance, distance, heightDamping * Time.deltaTime);
+			easedFieldOfView = Mathf.Lerp(easedFieldOfView, fieldOfView, heightDamping * Time.deltaTime);
 		}
 	}
 	// Update is called once per frame
@@ -53,10 +53,10 @@ public class CameraControling : MonoBehaviour {
 		
 		// Reads the eased values, so changing a setting eases the view over several frames instead
 		// of jumping.
-		camera.fieldOfView=maxFieldOfView;
+		camera.fieldOfView=easedFieldOfView;
 		// Calculate the current rotation angles
 		float wantedRotationAngle = s_target.eulerAngles.y;
-		float wantedHeight = s_target.position.y + maxHeight;
+		float wantedHeight = s_target.position.y + easedHeight;
 		
 		float currentRotationAngle = transform.eulerAngles.y;
 		float currentHeight = transform.position.y;
@@ -73,9 +73,9 @@ public class CameraControling : MonoBehaviour {
 		// Set the position of the camera on the x-z plane to:
 		// distance meters behind the target
 		transform.position = s_target.position;
-		// The camera sits maxDistance behind the target along the damped yaw, ignoring the
+		// The camera sits easedDistance behind the target along the damped yaw, ignoring the
 		// target's pitch and roll.
-		transform.position -= currentRotation * Vector3.forward * maxDistance;
+		transform.position -= currentRotation * Vector3.forward * easedDistance;
 		
 		// Set the height of the camera
 		transform.position =new Vector3(transform.position.x, currentHeight, transform.position.z);
@@ -106,8 +106,8 @@ public class CameraControling : MonoBehaviour {
 		s_target.transform.localPosition=new Vector3(s_target.transform.localPosition.x,1f,2.5f);
 		// Starting the eased values from the camera's current offset keeps the view from jumping
 		// when the mode changes.
-		maxHeight=Mathf.Abs(transform.position.y-s_target.position.y);
-		maxDistance=Mathf.Abs(transform.position.z-s_target.position.z);
+		easedHeight=Mathf.Abs(transform.position.y-s_target.position.y);
+		easedDistance=Mathf.Abs(transform.position.z-s_target.position.z);
 	}
 	
 	void CameraSettingsFastMode()
@@ -117,8 +117,8 @@ public class CameraControling : MonoBehaviour {
 		Time.timeScale=1;
 		fieldOfView=30;
 		s_target=targetedGameObjInNormal.transform;
-		maxHeight=Mathf.Abs(transform.position.y-s_target.position.y);
-		maxDistance=Mathf.Abs(transform.position.z-s_target.position.z);
+		easedHeight=Mathf.Abs(transform.position.y-s_target.position.y);
+		easedDistance=Mathf.Abs(transform.position.z-s_target.position.z);
 	}
 	
 	void CameraSettingShocker()
@@ -128,8 +128,8 @@ public class CameraControling : MonoBehaviour {
 		Time.timeScale=1;
 		fieldOfView=35;
 		s_target=targetedGameObjInNormal.transform;
-		maxHeight=Mathf.Abs(transform.position.y-s_target.position.y);
-		maxDistance=Mathf.Abs(transform.position.z-s_target.position.z);
+		easedHeight=Mathf.Abs(transform.position.y-s_target.position.y);
+		easedDistance=Mathf.Abs(transform.position.z-s_target.position.z);
 	}
 
 	void CameraSettingWaterRoad()
@@ -140,8 +140,8 @@ public class CameraControling : MonoBehaviour {
 		fieldOfView=30;
 		s_target=targetedGameObjInNormal.transform;
 		s_target.transform.localPosition=new Vector3(s_target.transform.localPosition.x,0,-0.118f);
-		maxHeight=Mathf.Abs(transform.position.y-s_target.position.y);
-		maxDistance=Mathf.Abs(transform.position.z-s_target.position.z);
+		easedHeight=Mathf.Abs(transform.position.y-s_target.position.y);
+		easedDistance=Mathf.Abs(transform.position.z-s_target.position.z);
 	}
 
 	void CameraSettingMenu()
@@ -152,8 +152,8 @@ public class CameraControling : MonoBehaviour {
 		Time.timeScale=1;
 		fieldOfView=60;
 		s_target=targetedGameObjInMenu.transform;
-		maxHeight=Mathf.Abs(transform.position.y-s_target.position.y);
-		maxDistance=Mathf.Abs(transform.position.z-s_target.position.z);
+		easedHeight=Mathf.Abs(transform.position.y-s_target.position.y);
+		easedDistance=Mathf.Abs(transform.position.z-s_target.position.z);
 	}
 
 	void CameraSettingPoliceZone()
@@ -162,7 +162,7 @@ public class CameraControling : MonoBehaviour {
 		distance=25f;
 		s_target=targetedGameObjInNormal.transform;
 		fieldOfView=45;
-		maxHeight=Mathf.Abs(transform.position.y-s_target.position.y);
-		maxDistance=Mathf.Abs(transform.position.z-s_target.position.z);
+		easedHeight=Mathf.Abs(transform.position.y-s_target.position.y);
+		easedDistance=Mathf.Abs(transform.position.z-s_target.position.z);
 	}
 }

@@ -37,7 +37,7 @@ public class CharacterAnimationEvents
         // Values without a slot are only logged; ResetEvents gives every value a slot, so this
         // does not happen after setup.
         if (s_EventDictionary.ContainsKey(ev))
-            s_EventDictionary[ev] = (EventHandler)Delegate.Combine(s_EventDictionary[ev], method);
+            s_EventDictionary[ev] += method;
         else
             Debug.Log(ev.ToString() + "is not registered as it is not declared in eCameraEvents Enum");
     }
@@ -46,7 +46,7 @@ public class CharacterAnimationEvents
     {
         if (s_EventDictionary.ContainsKey(ev))
             if (s_EventDictionary[ev] != null)
-                s_EventDictionary[ev] = (EventHandler)Delegate.Remove(s_EventDictionary[ev], method);
+                s_EventDictionary[ev] -= method;
     }
 
     #endregion

@@ -47,14 +47,12 @@ public class CharacterChanger : MonoBehaviour
     {
         if (currentPlayerIndex != id)
         {
-            GameObject newRoadCharacter = null;
-            GameObject newWaterCharacter = null;
             currentPlayerIndex = id;
             PlayerDataFile.SelectedBiker = id;
-            newRoadCharacter = Instantiate(Resources.Load("Characters/" + GetSelectedPlayerName())) as GameObject;
+            GameObject newRoadCharacter = Instantiate(Resources.Load("Characters/" + GetSelectedPlayerName())) as GameObject;
             newRoadCharacter.name = GetSelectedPlayerName();
 
-            newWaterCharacter = Instantiate(Resources.Load("Characters/" + GetSelectedPlayerName() + "JetSki")) as GameObject;
+            GameObject newWaterCharacter = Instantiate(Resources.Load("Characters/" + GetSelectedPlayerName() + "JetSki")) as GameObject;
             newWaterCharacter.name = GetSelectedPlayerName() + "JetSki";
 
             PrepareNewCharacter(newRoadCharacter, newWaterCharacter);

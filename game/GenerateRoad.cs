@@ -57,7 +57,7 @@ public class GenerateRoad : MonoBehaviour {
 		}
 	}
 
-	static bool firstTime;
+	static bool startPointSet;
 
 	/// <summary>
 	/// Each pass instantiates one prefab and chains it behind the current last road piece, which
@@ -69,17 +69,16 @@ public class GenerateRoad : MonoBehaviour {
 		for(int i=0;i<limit;i++)
 		{
 
-		GameObject ToAddObj=null;
-			ToAddObj=Instantiate(Resources.Load(component))as GameObject;
+		GameObject ToAddObj=Instantiate(Resources.Load(component))as GameObject;
 		obj=FindingAndAttachingRoadComponent(script.road[script.road.Count-1], ToAddObj);
 			
 		if(i==0 && NoOfObstaclePattern>0)
 		{
 			// The first call in the session starts patterns at the piece itself. Later calls start
 			// after the last pattern plus the gap plus that pattern's Distance.
-			if(!firstTime)
+			if(!startPointSet)
 			{
-				firstTime=true;
+				startPointSet=true;
 				obstacleManagerScript.startPoint=new Vector3(obj.transform.position.x,obj.transform.position.y,obj.transform.position.z);
 			}
 			else
@@ -133,12 +132,12 @@ public class GenerateRoad : MonoBehaviour {
 	/// <summary>
 	/// GetComponentsInChildren includes the parent itself. Returns the first match, or null.
 	/// </summary>
-	GameObject FindChildObj(GameObject parentObj, string childObj){
+	GameObject FindChildObj(GameObject parentObj, string childName){
 		Transform[] children = parentObj.GetComponentsInChildren<Transform>();
 		
 		
 		foreach(Transform s in children){
-			if(s.name == childObj){
+			if(s.name == childName){
 				return s.gameObject;
 			}
 		}

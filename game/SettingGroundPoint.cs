@@ -7,7 +7,7 @@ public class SettingGroundPoint : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		character = GameObject.Find ("PaajiWithScooter").GetComponent<Character> ();
-		groundPoint = new Vector3 (0, 0, 0);;
+		groundPoint = new Vector3 (0, 0, 0);
 	}
 	
 	// Update is called once per frame
@@ -34,7 +34,7 @@ public class SettingGroundPoint : MonoBehaviour {
 		else {
 			ObstacleManager.roadPoliceModeMightBeActivate = true;
 			ObstacleManager.waterPoliceModeMightBeActivated = false;
-			groundPoint = new Vector3 (0, 0, 0);;
+			groundPoint = new Vector3 (0, 0, 0);
 			if(Character.waterChMode == true){
 				character.SwitchCharacter();
 				character.roadCharacter.transform.position = character.waterCharacter.transform.position ;

@@ -19,11 +19,11 @@ public class TrafficPoliceTrigger : MonoBehaviour
     }
     void GameTappedActivated()
     {
-        this.animation.Play(@"stoping");
+        this.animation.Play("stoping");
     }
     public void GameMenuActivated()
     {
-        this.animation.Play(@"idle");
+        this.animation.Play("idle");
     }
 
     void OnDestroy()
@@ -53,7 +53,7 @@ public class TrafficPoliceTrigger : MonoBehaviour
         // Only an object named exactly "Collider" sets off the fall.
         if (other.name == "Collider")
         {
-            this.animation.Play(@"falling");
+            this.animation.Play("falling");
             isFallingPlaying = true;
         }
     }

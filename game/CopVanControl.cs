@@ -91,8 +91,8 @@ public class CopVanControl : MonoBehaviour {
 				}
 				copVan.transform.Translate(Vector3.forward * VAN_COMING_SPEED * Time.deltaTime);
 				// area is the lane the van came from and destinationArea is the lane it fires
-				// from. crossesTwoLanes is true only for a Left-to-Right or Right-to-Left crossing, which
-				// keeps the zero threshold and lets the van cross the middle.
+				// from. crossesTwoLanes is true only for a Left-to-Right or Right-to-Left crossing,
+				// which keeps the zero threshold and lets the van cross the middle.
 				switch (area) {
 					case Enumerations.Area.Mid: {
 						switch (destinationArea) {

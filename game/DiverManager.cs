@@ -123,8 +123,8 @@ public class DiverManager : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Chooses the lane a diver follows in. isLeftDiverStarting marks the left diver. Stages 3 and those not listed
-	/// follow the player's current lane.
+	/// Chooses the lane a diver follows in. isLeftDiverStarting marks the left diver. Stages 3 and
+	/// those not listed follow the player's current lane.
 	/// </summary>
 	private Enumerations.Area GetArea() {
 		if(ObstacleManager.policeModeCount == 3) {

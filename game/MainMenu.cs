@@ -733,7 +733,8 @@ public class MainMenu : MonoBehaviour
         }
         else
         {
-            // Without the like row the layout fits, so a plain group is used. The GUI.EndGroup at the end closes it.
+            // Without the like row the layout fits, so a plain group is used. The GUI.EndGroup at
+            // the end closes it.
             GUI.BeginGroup(PseudoRect_Potrait.SetRect(32, 200, 410, 490));
         }
 

@@ -261,8 +261,8 @@ public class PoliceBoatControl : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// crossesTwoLanes true means the turn crosses two lanes, so the x bound stays 0 and the boat steers
-	/// further over. Once past the bound, the yaw eases back toward zero and then snaps to it.
+	/// crossesTwoLanes true means the turn crosses two lanes, so the x bound stays 0 and the boat
+	/// steers further over. Once past the bound, the yaw eases back toward zero and then snaps to it.
 	/// </summary>
 	private void RotateLeft(float speed, bool crossesTwoLanes) {
 		float leftBounds = 0;
@@ -289,8 +289,8 @@ public class PoliceBoatControl : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Mirror of RotateLeft: crossesTwoLanes true lets a boat from the left lane steer past the middle bound
-	/// of -1.1.
+	/// Mirror of RotateLeft: crossesTwoLanes true lets a boat from the left lane steer past the middle
+	/// bound of -1.1.
 	/// </summary>
 	private void RotateRight(float speed, bool crossesTwoLanes) {
 		float rightBounds = 0;
